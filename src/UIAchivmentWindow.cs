@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIAchivmentWindow : UIWindow
+{
+
+	public UIAchivmentCard AchivmentCardPrefab;
+
+	public UnityEngine.Transform ContentParent;
+
+	public List<Achivment> order = new List<Achivment > ();
+
+	bool IsInit;
+
+	Vector3 mFirstPos;
+
+	List<UIAchivmentCard > mItems = new List<UIAchivmentCard > ();
+
+	/// <summary>
+	/// Builds the cards on first open, then reorders them every time the window opens.
+	/// </summary>
+	private void OnEnable()
+	{
+		if (!IsInit) Init();
+		Refresh();
+	}
+
+	/// <summary>
+	/// One card per achievement; the claim handler is added once, after the cards exist.
+	/// </summary>
+	void Init()
+	{
+		mFirstPos = ContentParent.position;
+
+		foreach(var a in AchivmentManager.Instance.Achivments)
+		{
+			var achivment = Instantiate(AchivmentCardPrefab, ContentParent);
+			achivment.SetData(a);
+			mItems.Add(achivment);
+		}
+
+		SetSize();
+
+		IsInit = true;
+
+		AchivmentManager.OnAchivementClaimed += OnAchivementClaimed;
+	}
+
+	private void OnAchivementClaimed(Achivment achivment, AchivmentPhase phase)
+	{
+		Refresh();
+	}
+
+	/// <summary>
+	/// Content height = count*(spacing+cell)+top padding; 4 cards, 10 spacing, 100 cell, 20 top
+	/// gives 460.
+	/// </summary>
+	void SetSize()
+	{
+		var contentRect = ContentParent as RectTransform;
+		var group = ContentParent.GetComponent<GridLayoutGroup>();
+		contentRect.sizeDelta = new Vector2(contentRect.sizeDelta.x, (mItems.Count) * group.spacing.y + mItems.Count * group.cellSize.y + group.padding.top);
+	}
+
+	/// <summary>
+	/// Scrolls back to the top, then sorts completed achievements first and by progress within each
+	/// group.
+	/// </summary>
+	void Refresh()
+	{
+		ContentParent.position = mFirstPos;
+		order.Clear();
+		order.AddRange(AchivmentManager.Instance.Achivments);
+
+		// OrderBy is stable, so the second sort keeps the progress order inside each completion
+		// group.
+		order = order.OrderBy(x => x.Progress).ToList();
+		order = order.OrderBy(x => !x.IsCompleted()).ToList();
+
+		// Walks backwards and re-parents each card, which moves it to the end of the siblings and
+		// rebuilds the layout order.
+		for (int i = order.Count - 1; i >= 0; i--)
+		{
+			var achivment = mItems.First(x => x.Achivment.Type == order[i].Type);
+			achivment.transform.parent = null;
+			achivment.transform.SetParent(ContentParent);
+			achivment.Refresh();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no behavior beyond UIWindow.
+/// </summary>
+public class UICastWindow : UIWindow
+{
+}
