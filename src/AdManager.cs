@@ -275,32 +275,3 @@ public class AdManager : MonoBehaviour
         mAvailableNativeBannerAds.Remove(native);
     }
 }
-/// <summary>
-/// Value type, so Remove in DeleteNativeBanner matches by field equality rather than by reference.
-/// </summary>
-public struct NativeBannerInfo
-{
-    public NativeBannerInfo(AdProviders adProvider, AdZoneType zoneType, string Title, Sprite Icon, Sprite Picture)
-    {
-        mAdProvider = adProvider;
-        mZoneType = zoneType;
-        mTitle = Title;
-        mIcon = Icon;
-        mPicture = Picture;
-    }
-    AdProviders mAdProvider;
-    public AdProviders AdProvider { get { return mAdProvider; } }
-
-    AdZoneType mZoneType;
-    public AdZoneType ZoneType { get { return mZoneType; } }
-
-
-    string mTitle;
-    public string Title { get { return mTitle; } }
-
-    Sprite mIcon;
-    public Sprite Icon { get { return mIcon; } }
-
-    Sprite mPicture;
-    public Sprite Picture { get { return mPicture; } }
-}

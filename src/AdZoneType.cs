@@ -7,5 +7,9 @@ public enum AdZoneType
 	Interstitial, 
 	StandardBanner, 
 	GameNativeBanner,
-	MenuNativeBanner
+	MenuNativeBanner,
+	StandardReward,
+	GameReward,
+	GameStartReward,
+	MenuReward
 }

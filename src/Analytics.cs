@@ -65,9 +65,9 @@ public class Analytics : MonoBehaviour
 
     void OnGameStateChanged(StateOfGame state)
     {
-        // Invalid and in-game states send nothing. Initialize maps to Start, and every other state
+        // NoState and in-game states send nothing. Initialize maps to Start, and every other state
         // maps to Complete.
-        if (state == StateOfGame.Invalid || state == StateOfGame.Game) return;
+        if (state == StateOfGame.NoState || state == StateOfGame.Game) return;
 
         SetDesignEvent("Level_"+ GameManager.Instance.SelectedLevel.LevelNumber+"_"+state.ToString()+
             (GameManager.Instance.SelectedLevel.TypeOfLevel == LevelType.Daily ? "Daily": GameManager.Instance.SelectedLevel.TypeOfLevel == LevelType.Event? "Event" : ""));
@@ -78,7 +78,7 @@ public class Analytics : MonoBehaviour
 
         // Progression events are sent only for Session levels, while Daily and Event levels get
         // design events only.
-        if (GameManager.Instance.SelectedLevel.TypeOfLevel == LevelType.Session)
+        if (GameManager.Instance.SelectedLevel.TypeOfLevel == LevelType.Normal)
         {
 
             GameAnalytics.NewProgressionEvent(status, "Sesaon" + crossLevel.Stage.Session.Number + "_Stage" + crossLevel.Stage.Number + "_Level" + crossLevel.LevelNumber);

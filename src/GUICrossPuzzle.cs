@@ -144,7 +144,7 @@ public class GUICrossPuzzle : MonoBehaviour
             if (item.Position.x <= maxX && item.Position.x >= minX && item.Position.y <= maxY && item.Position.y >= minY)
             {
                 item.ChangeActivation(true);
-                if (item.LetterExsist == LetterExsistResault.True)
+                if (item.LetterExsist == LetterExsist.Available)
                 {
                     yield return new WaitForSecondsRealtime(1 / (float)mAvailableCels.Count);
                 }

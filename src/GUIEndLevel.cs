@@ -1,4 +1,5 @@
 using System.Collections;
+using UnityEngine;
 
 /// <summary>
 /// End-of-level panel: animates the level's progress, then lets the player continue. Continue also

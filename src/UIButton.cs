@@ -51,7 +51,7 @@ public class UIButton : MonoBehaviour
 		{
 			gameObject.SetActive(true);
 
-			if (InitAnimation == ButtonAnimationIn.Slide) StartCoroutine(GetIn());
+			if (InitAnimation == ButtonAnimationIn.GetIn) StartCoroutine(GetIn());
 			else StartCoroutine(ScaleIn());
 		}
 		else StartCoroutine(ScaleOut());

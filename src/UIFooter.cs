@@ -27,7 +27,7 @@ public class UIFooter : MonoBehaviour
     private void OnNativeAvailable(NativeBannerInfo info)
     {
         // A new native ad is shown only on Home; changing panels rechecks it.
-        if (GUIManager.Instance.CurrentPanel != Panels.Home)
+        if (GUIManager.Instance.CurrentPanel != Panels.Menu)
         {
             return;
         }
@@ -51,7 +51,7 @@ public class UIFooter : MonoBehaviour
         // The promotion is hidden on every panel change and only re-enabled on Home when a banner
         // exists.
         PromotionButton.Show(false,false);
-        if (Panels.Home == currentPanel && AdManager.NativeBannerAvailable(AdZoneType.MenuNativeBanner))
+        if (Panels.Menu == currentPanel && AdManager.NativeBannerAvailable(AdZoneType.MenuNativeBanner))
         {
             PromotionButton.Enable(AdManager.GetNativeBanner(AdZoneType.MenuNativeBanner), true);
         }

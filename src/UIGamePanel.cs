@@ -74,7 +74,7 @@ public class UIGamePanel : UIPanel
 
         switch (level.TypeOfLevel)
         {
-            case LevelType.Cross:
+            case LevelType.Normal:
                 CrossLevel crossLevel = level as CrossLevel;
                 BackGroundManager.Instance.Show(crossLevel.Stage.Background);
 
@@ -122,7 +122,7 @@ public class UIGamePanel : UIPanel
         // Tutorials are tied to fixed cross-level numbers: 1, 6, 26 and 61.
         switch (level.TypeOfLevel)
         {
-            case LevelType.Cross:
+            case LevelType.Normal:
                 if (level.LevelNumber == 1)
                 {
                     TutorialManager.Instance.StartATutorial(Tutorials.ElmTut);

@@ -81,7 +81,7 @@ public class UILetterCell : MonoBehaviour
 
     public void ChangeActivation(bool active)
     {
-        LetterActivation = active ? LetterActivation.Active : LetterActivation.Passive;
+        LetterActivation = active ? LetterActivation.Active : LetterActivation.DeActive;
         gameObject.SetActive(active);
         // Needs mAnimator already set; SetLetter sets it before calling this.
         mAnimator.SetBool("Init", active);
@@ -94,7 +94,7 @@ public class UILetterCell : MonoBehaviour
         mAnimator = GetComponent<Animator>();
         AvailableLayout.SetActive(available);
         Coin.SetActive(false);
-        LetterExsist = available ? LetterExsist.Exsist : LetterExsist.NotExsist;
+        LetterExsist = available ? LetterExsist.Available : LetterExsist.UnAvailable;
     }
 
     public void SetColors(Theme theme)
