@@ -24,6 +24,6 @@ public static class CellConvertor
 	
 	public static Vector2 ConverCellNumberToCellPosition(this int Number)
 	{
-		return new Vector2(Number%15,(Number/15)+1);
+		return new Vector2((Number-1)%15+1,(Number-1)/15+1);
 	}
 }

@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Picks the event to show from Events and loads and saves its levels' progress under keys of the
+/// form ID-level, e.g. "nowruz-3SC".
+/// </summary>
+public class EventManager : DataClient
+{
+    public List<EventGame> Events = new List<EventGame>();
+    // How many days ahead of its start an event is announced, and how many days past its end it is
+    // still shown as finished.
+    public int StartSoonDays = 7;
+    public int EndSoonDays = 1;
+
+    public static EventManager Instance
+    {
+        get
+        {
+            return mInstance;
+        }
+    }
+
+    public EventGame CurrentEvent { get; private set; }
+
+    private static EventManager mInstance;
+    private void Awake()
+    {
+        mInstance = this;
+    }
+
+    private void Start()
+    {
+        CheckForEvent();
+        GameManager.OnGameStarted += OnGameStarted;
+    }
+
+    private void OnGameStarted()
+    {
+        foreach (var ev in Events)
+        {
+            foreach (var level in ev.EventLevels)
+            {
+                level.SavedData.Populate(level);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A running event comes first, then one just finished, then one about to start; with none of
+    /// them the current event is kept.
+    /// </summary>
+    public void CheckForEvent()
+    {
+        foreach (var ev in Events)
+        {
+            ev.CheckState(StartSoonDays, EndSoonDays);
+        }
+
+        var current = Events.FirstOrDefault(x => x.CurrentState == EventGame.State.InProgress) ??
+                      Events.FirstOrDefault(x => x.CurrentState == EventGame.State.EndSoon) ??
+                      Events.FirstOrDefault(x => x.CurrentState == EventGame.State.StartSoon);
+
+        if (current != null)
+        {
+            CurrentEvent = current;
+        }
+    }
+
+    public EventLevel NextLevel()
+    {
+        return CurrentEvent.EventLevels.FirstOrDefault(x => !x.IsPassed);
+    }
+
+    protected override bool load()
+    {
+        foreach (var ev in Events)
+        {
+            foreach (var level in ev.EventLevels)
+            {
+                var name = ev.ID + "-" + level.LevelNumber;
+                level.SetSavedData(new LastLevelData());
+                var isComplet = (bool)DataStore.Load(name + "complete", false);
+                var bc = (int)DataStore.Load(name + "BC", 0);
+                var sc = (int)DataStore.Load(name + "SC", 0);
+                var hc = (int)DataStore.Load(name + "HC", 0);
+                var bonusWords = new List<string>();
+
+                for (var i = 0; i < bc; i++)
+                {
+                    bonusWords.Add((string)DataStore.Load(name + "bonus" + i, string.Empty));
+                }
+
+                var solvedWords = new List<int>();
+
+                for (var i = 0; i < sc; i++)
+                {
+                    solvedWords.Add((int)DataStore.Load(name + "solve" + i, 0));
+                }
+
+                var hinted = new List<Vector2>();
+
+                for (var i = 0; i < hc; i++)
+                {
+                    hinted.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load(name + "hint" + i, 0)));
+                }
+
+                level.SavedData.SetData(level.LevelNumber, bonusWords, solvedWords, hinted, isComplet);
+            }
+        }
+        return true;
+    }
+
+    protected override void Save()
+    {
+        foreach (var ev in Events)
+        {
+            foreach (var level in ev.EventLevels.Where(level => level.SavedData != null))
+            {
+                var name = ev.ID + "-" + level.LevelNumber;
+                DataStore.Save(name + "BC", level.SavedData.BonusWords.Count);
+                DataStore.Save(name + "complete", level.SavedData.IsComplet);
+                DataStore.Save(name + "SC", level.SavedData.SolvedWordsIndex.Count);
+                DataStore.Save(name + "HC", level.SavedData.HintedCells.Count);
+
+                for (var i = 0; i < level.SavedData.SolvedWordsIndex.Count; i++)
+                {
+                    DataStore.Save(name + "solve" + i, level.SavedData.SolvedWordsIndex[i]);
+                }
+
+                for (var i = 0; i < level.SavedData.BonusWords.Count; i++)
+                {
+                    DataStore.Save(name + "bonus" + i, level.SavedData.BonusWords[i]);
+                }
+
+                for (var i = 0; i < level.SavedData.HintedCells.Count; i++)
+                {
+                    DataStore.Save(name + "hint" + i, CellConvertor.ConverVectorToIntCellNumber(level.SavedData.HintedCells[i]));
+                }
+            }
+        }
+    }
+}
