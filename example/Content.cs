@@ -78,11 +78,12 @@ public static class Content
 	/// <summary>The first level: علم and عمل from ع ل م, the words the first tutorials draw.</summary>
 	public static Puzzle FirstPuzzle
 	{
-		get { return Generate(new List<string> { "علم", "عمل" }); }
+		get { return Generate(new List<string> { "علم", "عمل" }, 2); }
 	}
 
 	/// <summary>
-	/// Every puzzle the list gives, easiest first: base words of four letters, then five, six and seven.
+	/// Every puzzle the list gives, easiest first: base words of four letters (three words in the
+	/// grid), then five (four), six (five) and seven (six).
 	/// </summary>
 	public static List<Puzzle> Puzzles
 	{
@@ -99,7 +100,7 @@ public static class Content
 						continue;
 					var spelt = Words.Where(x => x != word && x.Length >= 3 && Spells(word, x)).OrderByDescending(x => x.Length).ToList();
 					spelt.Insert(0, word);
-					var puzzle = Generate(spelt);
+					var puzzle = Generate(spelt, Mathf.Clamp(word.Length - 1, 3, 6));
 					if (puzzle.Words.Count < 3)
 						continue;
 					keys.Add(key);
@@ -130,9 +131,10 @@ public static class Content
 
 	/// <summary>
 	/// Places the first word, then each next word where it crosses a placed word on a shared letter
-	/// without touching the others, up to six words in 14x14; words that find no place become bonus words.
+	/// without touching the others, up to most words in 14x14; words that find no place become bonus
+	/// words.
 	/// </summary>
-	public static Puzzle Generate(List<string> words)
+	public static Puzzle Generate(List<string> words, int most)
 	{
 		var puzzle = new Puzzle();
 		var grid = new Dictionary<Pos, char>();
@@ -141,7 +143,7 @@ public static class Content
 		Put(puzzle, grid, across, down, words[0], 0, 0, false);
 		foreach (var word in words.Skip(1))
 		{
-			if (puzzle.Words.Count < 6 && TryPlace(puzzle, grid, across, down, word))
+			if (puzzle.Words.Count < most && TryPlace(puzzle, grid, across, down, word))
 				continue;
 			puzzle.Bonus.Add(word);
 		}

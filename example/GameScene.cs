@@ -134,18 +134,20 @@ public static partial class GameScene
 	}
 
 	/// <summary>
-	/// One crossword cell: the solved layout holds the letter, the hint text shows a revealed one.
+	/// One crossword cell: everything sits in the available layout, so a cell the level does not
+	/// use shows nothing; the solved layout holds the letter, the hint text shows a revealed one.
 	/// </summary>
 	static UILetterCell Cell(GameObject cellObject)
 	{
 		var cell = cellObject.AddComponent<UILetterCell>();
 		cellObject.AddComponent<Animator>();
 		cell.AvailableLayout = Make.Image("Available", cell.transform).gameObject;
-		cell.Solvelayout = Make.Image("Solved", cell.transform).gameObject;
+		var available = cell.AvailableLayout.transform;
+		cell.RemainHint = Make.Image("RemainHint", available).gameObject;
+		cell.HintText = Make.Text("Hint", available);
+		cell.Solvelayout = Make.Image("Solved", available).gameObject;
 		cell.LetterText = Make.Text("Letter", cell.Solvelayout.transform);
-		cell.HintText = Make.Text("Hint", cell.transform);
-		cell.Coin = Make.Image("Coin", cell.transform).gameObject;
-		cell.RemainHint = Make.Image("RemainHint", cell.transform).gameObject;
+		cell.Coin = Make.Image("Coin", available).gameObject;
 		return cell;
 	}
 

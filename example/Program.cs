@@ -162,8 +162,8 @@ public static class GameRunner
 	}
 
 	/// <summary>
-	/// What is on screen: every active object's non-empty Text, indented under the shown objects
-	/// above it; an active Button shows as [its name] and the texts under it.
+	/// What is on screen: every active object's non-empty Text, indented by its depth in the
+	/// hierarchy; an active Button shows as [its name] and the texts under it.
 	/// </summary>
 	public static string Screen()
 	{
@@ -191,7 +191,7 @@ public static class GameRunner
 		if (line != null)
 			text.Append(new string(' ', depth * 2)).Append(line).Append('\n');
 		foreach (var child in Children(go))
-			Dump(child, line != null ? depth + 1 : depth, text, quiet);
+			Dump(child, depth + 1, text, quiet);
 	}
 
 	static IEnumerable<GameObject> Children(GameObject go)

@@ -38,15 +38,19 @@ public class RuleTests
 			SecondPhase = new AchivmentPhase { Goal = 25 },
 			ThirdPhase = new AchivmentPhase { Goal = 50 }
 		};
-		typeof(Achivment).GetField("mNumber", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(achivment, 12);
+		var number = typeof(Achivment).GetField("mNumber", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		number.SetValue(achivment, 12);
 		Assert.Same(achivment.FirstPhase, achivment.CurrentPhase());
 		Assert.Equal(1f, achivment.Progress);
 		achivment.FirstPhase.ChangeClaim(true);
 		Assert.Same(achivment.SecondPhase, achivment.CurrentPhase());
 		Assert.Equal("12/25", achivment.ProgressAmount);
 		achivment.SecondPhase.ChangeClaim(true);
-		achivment.ThirdPhase.ChangeClaim(true);
+		Assert.Same(achivment.SecondPhase, achivment.CurrentPhase());
+		number.SetValue(achivment, 30);
 		Assert.Same(achivment.ThirdPhase, achivment.CurrentPhase());
+		Assert.False(achivment.IsCompleted());
+		achivment.ThirdPhase.ChangeClaim(true);
 		Assert.True(achivment.IsCompleted());
 	}
 

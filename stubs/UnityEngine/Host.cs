@@ -40,9 +40,17 @@ namespace UnityEngine
 			{
 				Engine.RunStarts();
 				Engine.CallAll("Update");
-				foreach (Coroutine co in Engine.Coroutines.ToArray())
-					if (!co.done && co.Ready)
-						Engine.Step(co);
+				// Again while some became ready (a coroutine waiting on one that just finished resumes in the same frame).
+				for (bool stepped = true; stepped;)
+				{
+					stepped = false;
+					foreach (Coroutine co in Engine.Coroutines.ToArray())
+						if (!co.done && co.Ready)
+						{
+							Engine.Step(co);
+							stepped = true;
+						}
+				}
 				Engine.Coroutines.RemoveAll(c => c.done);
 				Engine.CallAll("LateUpdate");
 				Engine.EndOfFrame();
@@ -122,11 +130,11 @@ namespace UnityEngine
 				return null;
 			try
 			{
-				return m.Invoke(mb, null);
+				return m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Debug.LogException(e.InnerException);
+				Debug.LogException(e);
 				return null;
 			}
 		}
@@ -143,7 +151,7 @@ namespace UnityEngine
 		// Brings a script's Awake/OnEnable/OnDisable in line with its object's state.
 		internal static void RefreshComponent(Component c)
 		{
-			if (!(c is MonoBehaviour mb) || mb.mDestroyed || !mb.gameObject.IsLive)
+			if (!(c is MonoBehaviour mb) || !Callable(mb))
 				return;
 			if (!mb.mAwoken && mb.gameObject.activeInHierarchy)
 			{
@@ -169,6 +177,9 @@ namespace UnityEngine
 				StartQueue.Add(mb);
 			}
 		}
+
+		// Scripts get calls unless destroyed, part of a prefab, or added while their scene is being built.
+		static bool Callable(MonoBehaviour mb) => !mb.mDestroyed && mb.gameObject.IsLive && (mb.mBuiltBy == null || !mb.mBuiltBy.building);
 
 		internal static void RunStarts()
 		{
@@ -290,8 +301,7 @@ namespace UnityEngine
 				Building = outer;
 			}
 			foreach (GameObject go in Objects.ToArray())
-				if (go.Root.mScene == scene)
-					Refresh(go, false);
+				Refresh(go, false);
 		}
 
 		internal static void Unload(Func<SceneRecord, bool> which)
@@ -304,7 +314,7 @@ namespace UnityEngine
 		// Coroutines
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (owner.mDestroyed || !owner.gameObject.IsLive || !owner.gameObject.activeInHierarchy)
+			if (!Callable(owner) || !owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogWarning("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;

@@ -92,6 +92,7 @@ namespace UnityEngine
 		internal Component Attach(Component c)
 		{
 			c.mGameObject = this;
+			c.mBuiltBy = Engine.Building;
 			mComponents.Add(c);
 			return c;
 		}
@@ -103,8 +104,7 @@ namespace UnityEngine
 		public Scene scene => new Scene(Root.mScene);
 		internal GameObject Root => transform.root.gameObject;
 		internal bool IsTemplate => Root.mPrefabRoot;
-		// Live: in a loaded scene that is not being built, and no prefab.
-		internal bool IsLive { get { GameObject r = Root; return !mDestroyed && !r.mPrefabRoot && r.mScene != null && !r.mScene.building; } }
+		internal bool IsLive => !mDestroyed && !Root.mPrefabRoot;
 
 		public void SetActive(bool value)
 		{
@@ -155,6 +155,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		[NonSerialized] internal GameObject mGameObject;
+		[NonSerialized] internal SceneRecord mBuiltBy;
 
 		public GameObject gameObject => mGameObject;
 		public Transform transform => mGameObject?.transform;
