@@ -19,7 +19,7 @@ public static partial class GameScene
 
 	static UIMenuPanel BuildMenuPanel(Transform parent)
 	{
-		var panel = Make.Add<UIMenuPanel>("MenuPanel", parent, false);
+		var panel = Make.Add<UIMenuPanel>("MenuPanel", parent);
 		panel.PlayText = LabelOf(Make.Button("PlayButton", panel.transform, panel.Play_OnClick, ""));
 		Make.Button("FreeCoinsButton", panel.transform, () => GUIManager.Instance.OpenVideoWindow(), "سکه رایگان");
 
@@ -46,7 +46,7 @@ public static partial class GameScene
 
 	static UIStagePanel BuildStagePanel(Transform parent)
 	{
-		var panel = Make.Add<UIStagePanel>("StagePanel", parent, false);
+		var panel = Make.Add<UIStagePanel>("StagePanel", parent);
 		Make.Text("StagesTitle", panel.transform, "بخش ها");
 		panel.ContentParent = Grid("Stages", panel.transform, new Vector2(300, 120), 2).transform;
 
@@ -63,7 +63,7 @@ public static partial class GameScene
 
 	static UILevelPanel BuildLevelPanel(Transform parent)
 	{
-		var panel = Make.Add<UILevelPanel>("LevelPanel", parent, false);
+		var panel = Make.Add<UILevelPanel>("LevelPanel", parent);
 		panel.TitleLable = Make.Image("LevelPanelTitle", panel.transform);
 		panel.Title = Make.Text("StageTitle", panel.TitleLable.transform);
 		panel.Frame = Make.Image("LevelFrame", panel.transform).GetComponent<RectTransform>();
@@ -96,7 +96,7 @@ public static partial class GameScene
 
 	static UIDailyChallengPanel BuildDailyPanel(Transform parent)
 	{
-		var panel = Make.Add<UIDailyChallengPanel>("DailyPanel", parent, false);
+		var panel = Make.Add<UIDailyChallengPanel>("DailyPanel", parent);
 		panel.Title = Make.Text("MonthTitle", panel.transform);
 		panel.Year = Make.Text("Year", panel.transform);
 		panel.Progress = Make.Text("MonthProgress", panel.transform);
@@ -113,7 +113,7 @@ public static partial class GameScene
 
 	static UIEventPanel BuildEventPanel(Transform parent)
 	{
-		var panel = Make.Add<UIEventPanel>("EventPanel", parent, false);
+		var panel = Make.Add<UIEventPanel>("EventPanel", parent);
 		panel.Title = Make.Text("EventPanelTitle", panel.transform);
 		panel.Progress = Make.Text("EventProgress", panel.transform);
 		panel.Time = Make.Text("EventTimeLeft", panel.transform);

@@ -12,7 +12,7 @@ public static partial class GameScene
 
 	static UIGamePanel BuildGamePanel(Transform parent)
 	{
-		var panel = Make.Add<UIGamePanel>("GamePanel", parent, false);
+		var panel = Make.Add<UIGamePanel>("GamePanel", parent);
 
 		var titleBar = Button<UIButton>("TitleBar", panel.transform);
 		panel.TitleBar = titleBar;
@@ -116,7 +116,7 @@ public static partial class GameScene
 
 	static GUIEndLevel BuildEndLevelPanel(Transform parent)
 	{
-		var panel = Make.Add<GUIEndLevel>("EndLevelPanel", parent, false);
+		var panel = Make.Add<GUIEndLevel>("EndLevelPanel", parent);
 		panel.LevelComplete = Dynamic("LevelComplete", panel.transform);
 
 		var bar = Make.Add<GUIProgressBar>("StageProgress", panel.transform);

@@ -14,8 +14,16 @@ public static partial class GameScene
 	{
 		var canvas = Make.Obj("Canvas");
 
-		var gamePlay = Make.Add<GamePlayManager>("GamePlayManager");
+		Make.Add<GamePlayManager>("GamePlayManager");
 
+		// The header and footer start before the panels: the footer's first native banner request
+		// is answered at once, and the game panel, still open then, must not have subscribed yet.
+		// They go under the canvas after the panels.
+		var header = BuildHeader(null);
+		var footer = BuildFooter(null);
+
+		// The panels are open in the scene, so their views wake with it; GUIManager's Start closes
+		// them all before it opens the first one.
 		var panels = new UIPanel[7];
 		var menu = BuildMenuPanel(canvas.transform);
 		panels[(int)Panels.Menu] = menu;
@@ -28,8 +36,8 @@ public static partial class GameScene
 		panels[(int)Panels.DailyChalenge] = BuildDailyPanel(canvas.transform);
 		panels[(int)Panels.Event] = BuildEventPanel(canvas.transform);
 
-		var header = BuildHeader(canvas.transform);
-		var footer = BuildFooter(canvas.transform);
+		header.transform.SetParent(canvas.transform, false);
+		footer.transform.SetParent(canvas.transform, false);
 
 		var setting = BuildSettingWindow(canvas.transform);
 		var shop = BuildShopWindow(canvas.transform);

@@ -124,7 +124,7 @@ public static class LoginScene
 		Login();
 
 		var dataStore = Make.Add<DataStore>("DataStore", root);
-		dataStore.SaveAfterTime = 5;
+		dataStore.SaveAfterTime = 10;
 		dataStore.DataClients = new DataClient[] { player, perks, achivments, dailyGift, daily, events, tutorials };
 		dataStore.LoadFinishedAction = new OnAction();
 		dataStore.LoadFinishedAction.AddListener(gameManager.GameStarted);
@@ -283,7 +283,7 @@ public static class LoginScene
 			}
 			list.Add(new Achivment
 			{
-				Name = type.ToString(),
+				Name = AchivmentName(type),
 				Type = type,
 				Icon = Make.Blank<Sprite>(type.ToString()),
 				FirstPhase = new AchivmentPhase { Goal = goal, Reward = 20 },
@@ -293,6 +293,37 @@ public static class LoginScene
 		}
 		manager.Achivments = list.ToArray();
 		return manager;
+	}
+
+	static string AchivmentName(AchivmnetType type)
+	{
+		var name = type.ToString();
+		string[] numbers = { "سه", "چهار", "پنج", "شش", "هفت", "هشت", "نه" };
+		if (name.StartsWith("Found"))
+			return "کلمه " + numbers[name[5] - '3'] + " حرفی" + (name.EndsWith("BonusWord") ? " اضافه" : " جدول");
+		switch (type)
+		{
+			case AchivmnetType.PassLevel:
+				return "مرحله ها";
+			case AchivmnetType.BonusWordFound:
+				return "کلمه های اضافه";
+			case AchivmnetType.GetCoin:
+				return "سکه ها";
+			case AchivmnetType.FireWorkUse:
+				return "چوب جادو";
+			case AchivmnetType.BullsEyeUse:
+				return "انتخاب";
+			case AchivmnetType.HintUse:
+				return "راهنما";
+			case AchivmnetType.PuzzleWordsFound:
+				return "کلمه های جدول";
+			case AchivmnetType.ColloctDailyGift:
+				return "هدیه روزانه";
+			case AchivmnetType.CompeletDailyMonth:
+				return "ماه چالش";
+			default:
+				return "روز چالش";
+		}
 	}
 
 	/// <summary>The shop's items, the market in use and the two market objects under IAPManager.</summary>

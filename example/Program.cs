@@ -77,12 +77,12 @@ public static class GameRunner
 		switch (verb)
 		{
 			case "tap":
-				if (args.Length != 1)
+				if (args.Length == 0)
 				{
 					Print("usage: tap NAME");
 					return;
 				}
-				Tap(args[0]);
+				Tap(string.Join(" ", args));
 				break;
 			case "drag":
 				if (args.Length == 0)
@@ -113,11 +113,14 @@ public static class GameRunner
 		}
 	}
 
-	/// <summary>The active Button on the active object of that name, the last made if several, gets a click.</summary>
+	/// <summary>
+	/// The active Button on the active object of that name, the last made if several, gets a
+	/// click; with no such name, the button whose label (as the screen shows it) reads so.
+	/// </summary>
 	static void Tap(string name)
 	{
-		var button = EngineHost.LoadedObjects.Where(x => x.name == name && x.activeInHierarchy)
-			.Select(x => x.GetComponent<Button>()).LastOrDefault(x => x != null && x.enabled);
+		var buttons = EngineHost.LoadedObjects.Where(x => x.activeInHierarchy).Select(x => x.GetComponent<Button>()).Where(x => x != null && x.enabled).ToList();
+		var button = buttons.LastOrDefault(x => x.name == name) ?? buttons.LastOrDefault(x => string.Join(" ", Labels(x.gameObject)) == name);
 		if (button == null)
 		{
 			Print("no button to tap: " + name);

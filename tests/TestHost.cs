@@ -1,26 +1,58 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh PlayerPrefs file for one test; the engine is reset onto it.
+/// A fresh PlayerPrefs file for one test, holding the given lines ("int\tkey\tvalue"); the engine
+/// is reset onto it.
 /// </summary>
-public sealed class TempPrefs : IDisposable
+public class TempPrefs : IDisposable
 {
 	public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 
-	public TempPrefs()
+	public TempPrefs(params string[] lines)
 	{
+		File.WriteAllLines(Path, lines);
 		Environment.SetEnvironmentVariable("PLAYER_PREFS", Path);
 		EngineHost.Reset();
 	}
 
-	public void Dispose()
+	public string Saved => File.ReadAllText(Path);
+
+	public virtual void Dispose()
 	{
 		EngineHost.Reset();
 		File.Delete(Path);
 	}
+}
+
+/// <summary>
+/// The game started as the example starts it, on a fresh PlayerPrefs file. The game's static
+/// events and instances outlive the engine's reset, so they are cleared first, as a new process
+/// would have them.
+/// </summary>
+public sealed class GameSession : TempPrefs
+{
+	public readonly string StartOutput;
+
+	public GameSession(params string[] lines) : base(lines)
+	{
+		foreach (var type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!field.IsLiteral && !field.IsInitOnly && (typeof(Delegate).IsAssignableFrom(field.FieldType) || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType)))
+					field.SetValue(null, null);
+		StartOutput = GameRunner.Start();
+	}
+
+	public string Run(params string[] commands) => string.Concat(commands.Select(GameRunner.Run));
+
+	public string Screen => GameRunner.Screen();
+
+	public T Find<T>(string name = null) where T : Component =>
+		EngineHost.LoadedObjects.Where(o => name == null || o.name == name).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 }

@@ -131,13 +131,14 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var list = new List<T>(); Collect(list, includeInactive); return list.ToArray(); }
 
-		void Collect<T>(List<T> list, bool includeInactive)
+		// The object asked is always searched; below it, inactive objects only with includeInactive.
+		void Collect<T>(List<T> list, bool includeInactive, bool root = true)
 		{
-			if (!includeInactive && !activeInHierarchy)
+			if (!includeInactive && !root && !activeSelf)
 				return;
 			list.AddRange(mComponents.OfType<T>());
 			foreach (Transform child in transform.mChildren)
-				child.gameObject.Collect(list, includeInactive);
+				child.gameObject.Collect(list, includeInactive, false);
 		}
 
 		public T GetComponentInParent<T>()
