@@ -12,6 +12,12 @@ public static partial class GameScene
 	const int DayButtons = 31;
 	const int EventLevelButtons = 15;
 
+	/// <summary>
+	/// The lock and done pictures carry a word, so the screen dump tells a button's state.
+	/// </summary>
+	const string Locked = "قفل";
+	const string Passed = "تمام";
+
 	static Text LabelOf(Button button)
 	{
 		return button.GetComponentInChildren<Text>(true);
@@ -57,6 +63,7 @@ public static partial class GameScene
 		stage.Number = Make.Text("StageNumber", prefab.transform);
 		stage.Name = Make.Text("StageName", prefab.transform);
 		stage.LockLayout = Make.Image("StageLock", prefab.transform).gameObject;
+		Make.Text("StageLockText", stage.LockLayout.transform, Locked);
 		panel.StageButtonPrefab = stage;
 		return panel;
 	}
@@ -78,13 +85,16 @@ public static partial class GameScene
 	/// </summary>
 	static UILevelButton LevelButton(string name, Transform parent)
 	{
-		var button = Button<UILevelButton>(name, parent, b => b.Onclick);
+		var button = ButtonWith<UILevelButton>(name, parent, b => b.Onclick);
+		button.Number = Make.Text("Number", button.transform);
 		button.MiniCircle = Make.Image("MiniCircle", button.transform).gameObject;
 		button.SelectLayout = Make.Image("Selected", button.transform).gameObject;
-		button.Number = Make.Text("Number", button.transform);
+		Make.Text("SelectedText", button.SelectLayout.transform, "جاری");
 		button.GeneralLock = Make.Obj("GeneralLock", button.transform);
 		button.LockLayout = Make.Image("Locked", button.GeneralLock.transform).gameObject;
+		Make.Text("LockedText", button.LockLayout.transform, Locked);
 		button.PassedLayout = Make.Image("Passed", button.GeneralLock.transform).gameObject;
+		Make.Text("PassedText", button.PassedLayout.transform, Passed);
 		button.LetterPoser = Make.Obj("LetterPoser", button.transform).transform;
 		button.LetterPos = Make.Obj("LetterPos", button.LetterPoser).transform;
 		button.LetterPos.localPosition = new Vector3(0, 40);
@@ -100,10 +110,8 @@ public static partial class GameScene
 		panel.Title = Make.Text("MonthTitle", panel.transform);
 		panel.Year = Make.Text("Year", panel.transform);
 		panel.Progress = Make.Text("MonthProgress", panel.transform);
-		panel.Next = Button<UIButton>("NextMonthButton", panel.transform, null, "ماه بعد");
-		panel.Next.GetComponent<Button>().onClick.AddListener(panel.Next_OnClick);
-		panel.Previous = Button<UIButton>("PreviousMonthButton", panel.transform, null, "ماه قبل");
-		panel.Previous.GetComponent<Button>().onClick.AddListener(panel.Previous_OnClick);
+		panel.Next = ButtonWith<UIButton>("NextMonthButton", panel.transform, b => panel.Next_OnClick, "ماه بعد");
+		panel.Previous = ButtonWith<UIButton>("PreviousMonthButton", panel.transform, b => panel.Previous_OnClick, "ماه قبل");
 		Cup("MonthCup", panel.transform);
 		var days = Grid("Days", panel.transform, new Vector2(90, 90), 7);
 		for (int i = 1; i <= DayButtons; i++)
@@ -130,38 +138,37 @@ public static partial class GameScene
 	static UIHeader BuildHeader(Transform parent)
 	{
 		var header = Make.Add<UIHeader>("Header", parent);
-		header.BackButton = HeaderButton("BackButton", header.transform, header.Back_OnClick, "بازگشت", -300);
-		header.LevelButton = HeaderButton("LevelsButton", header.transform, header.Levels_OnClick, "مراحل", -200);
+		header.BackButton = BarButton("BackButton", header.transform, header.Back_OnClick, "بازگشت", new Vector3(-300, 600));
+		header.LevelButton = BarButton("LevelsButton", header.transform, header.Levels_OnClick, "مراحل", new Vector3(-200, 600));
 		header.Logo = Make.Image("HeaderLogo", header.transform).gameObject;
-		header.AchivmentButton = HeaderButton("AchivmentButton", header.transform, header.Achivment_Onclick, "دستاوردها", 100);
+		header.AchivmentButton = BarButton("AchivmentButton", header.transform, header.Achivment_Onclick, "دستاوردها", new Vector3(100, 600));
 		header.AchivmentAlert = Make.Image("AchivmentAlert", header.AchivmentButton.transform).gameObject;
-		header.ExitButton = HeaderButton("ExitButton", header.transform, header.Exit_OnClick, "خروج", 200);
-		header.SettingButton = HeaderButton("SettingButton", header.transform, header.Setting_OClick, "تنظیمات", 300);
-		header.NoAds = HeaderButton("NoAdsBadge", header.transform, null, "بدون تبلیغ", 0);
+		Make.Text("AchivmentAlertText", header.AchivmentAlert.transform, "!");
+		header.ExitButton = BarButton("ExitButton", header.transform, header.Exit_OnClick, "خروج", new Vector3(200, 600));
+		header.SettingButton = BarButton("SettingButton", header.transform, header.Setting_OClick, "تنظیمات", new Vector3(300, 600));
+		header.NoAds = Make.Add<UIButton>("NoAdsBadge", header.transform);
+		Make.Text("NoAdsBadgeText", header.NoAds.transform, "بدون تبلیغ");
 		return header;
 	}
 
-	static UIButton HeaderButton(string name, Transform parent, UnityEngine.Events.UnityAction onClick, string label, float x)
+	static UIButton BarButton(string name, Transform parent, UnityEngine.Events.UnityAction onClick, string label, Vector3 pos)
 	{
-		var button = Button<UIButton>(name, parent, null, label);
-		if (onClick != null)
-			button.GetComponent<Button>().onClick.AddListener(onClick);
-		button.transform.localPosition = new Vector3(x, 600);
+		var button = ButtonWith<UIButton>(name, parent, b => onClick, label);
+		button.transform.localPosition = pos;
 		return button;
 	}
 
 	static UIFooter BuildFooter(Transform parent)
 	{
 		var footer = Make.Add<UIFooter>("Footer", parent);
-		var star = Button<GUIStarButton>("StarButton", footer.transform, s => s.OnClick);
+		var star = ButtonWith<GUIStarButton>("StarButton", footer.transform, s => s.OnClick);
 		star.gameObject.AddComponent<Animator>();
 		star.transform.localPosition = new Vector3(-300, -650);
 		star.CountText = Make.Text("StarCount", star.transform);
 		footer.StarButton = star;
 		footer.CoinNumber = Make.Text("CoinCounter", footer.transform).gameObject.AddComponent<UICounter>();
 		footer.CoinNumber.transform.localPosition = new Vector3(0, -650);
-		footer.MarketButton = HeaderButton("ShopButton", footer.transform, footer.Shop_OnClick, "فروشگاه", 300);
-		footer.MarketButton.transform.localPosition = new Vector3(300, -650);
+		footer.MarketButton = BarButton("ShopButton", footer.transform, footer.Shop_OnClick, "فروشگاه", new Vector3(300, -650));
 		footer.PromotionButton = Promotion("MenuPromotionButton", footer.transform);
 		return footer;
 	}

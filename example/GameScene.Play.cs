@@ -14,7 +14,7 @@ public static partial class GameScene
 	{
 		var panel = Make.Add<UIGamePanel>("GamePanel", parent);
 
-		var titleBar = Button<UIButton>("TitleBar", panel.transform);
+		var titleBar = Make.Add<UIButton>("TitleBar", panel.transform);
 		panel.TitleBar = titleBar;
 		panel.StageName = Make.Text("StageName", titleBar.transform);
 		panel.LevelNumber = Make.Text("LevelNumber", titleBar.transform);
@@ -34,7 +34,7 @@ public static partial class GameScene
 		panel.Hint = PerkButton("HintButton", panel.transform, PerksType.Hint, new Vector3(-300, -450));
 		panel.FireWork = PerkButton("FireWorkButton", panel.transform, PerksType.FireWork, new Vector3(-300, -600));
 		panel.BullsEye = PerkButton("BullsEyeButton", panel.transform, PerksType.BullsEye, new Vector3(300, -450));
-		panel.ShuffleButton = Make.Button("ShuffleButton", panel.transform, panel.LetterControler.Shuffle_Oclick, "جابجایی").gameObject.AddComponent<UIButton>();
+		panel.ShuffleButton = ButtonWith<UIButton>("ShuffleButton", panel.transform, b => panel.LetterControler.Shuffle_Oclick, "جابجایی");
 		panel.ShuffleButton.transform.localPosition = new Vector3(300, -600);
 		panel.PromotionButton = Promotion("GamePromotionButton", panel.transform);
 		return panel;
@@ -42,7 +42,7 @@ public static partial class GameScene
 
 	static GUIPerkButton PerkButton(string name, Transform parent, PerksType type, Vector3 pos)
 	{
-		var perk = Button<GUIPerkButton>(name, parent, p => p.On_Click);
+		var perk = ButtonWith<GUIPerkButton>(name, parent, p => p.On_Click);
 		perk.transform.localPosition = pos;
 		perk.gameObject.AddComponent<Animator>();
 		perk.Type = type;
@@ -108,7 +108,7 @@ public static partial class GameScene
 
 	static UiPromotion Promotion(string name, Transform parent)
 	{
-		var promotion = Button<UiPromotion>(name, parent, p => p.Promotion_OnClick);
+		var promotion = ButtonWith<UiPromotion>(name, parent, p => p.Promotion_OnClick);
 		promotion.Title = Make.Text(name + "Title", promotion.transform);
 		promotion.gameObject.SetActive(false);
 		return promotion;
@@ -127,6 +127,7 @@ public static partial class GameScene
 		bar.Fill = Make.Image("ProgressFill", bar.ProgressLayout.transform);
 		bar.ProgressText = Dynamic("ProgressText", bar.ProgressLayout.transform);
 		bar.GiftLayout = Make.Obj("StageGift", bar.transform);
+		Make.Text("StageGiftTitle", bar.GiftLayout.transform, "هدیه پایان بخش");
 		bar.BigIconOfGift = Make.Image("StageGiftIcon", bar.GiftLayout.transform);
 		bar.CoinLayout = Make.Obj("StageGiftCoins", bar.GiftLayout.transform);
 		bar.CoinAmount = Make.Text("StageGiftCoinAmount", bar.CoinLayout.transform);
@@ -135,8 +136,7 @@ public static partial class GameScene
 
 		panel.Cup = Cup("EndLevelCup", panel.transform);
 
-		var next = Button<UIButton>("NextLevelButton", panel.transform);
-		next.GetComponent<Button>().onClick.AddListener(panel.NextLevel_OnClick);
+		var next = ButtonWith<UIButton>("NextLevelButton", panel.transform, b => panel.NextLevel_OnClick);
 		next.transform.localPosition = new Vector3(0, -500);
 		panel.NextLevel = Dynamic("NextLevelText", next.transform);
 		panel.NextLevelBut = next;
@@ -216,8 +216,7 @@ public static partial class GameScene
 	{
 		var window = Make.Add<GUIBullsEyeWindow>("BullsEyeWindow", parent, false);
 		Make.Text("BullsEyeTitle", window.transform, "یک خانه را انتخاب کنید");
-		window.CloseButton = Button<UIButton>("BullsEyeCloseButton", window.transform, null, "بستن");
-		window.CloseButton.GetComponent<Button>().onClick.AddListener(window.Close);
+		window.CloseButton = ButtonWith<UIButton>("BullsEyeCloseButton", window.transform, b => window.Close, "بستن");
 		var cellPrefab = Make.Prefab("BullsEyeCell");
 		var cellButton = cellPrefab.AddComponent<GUIBullseyeButton>();
 		cellPrefab.AddComponent<Button>().onClick.AddListener(cellButton.OnClick);

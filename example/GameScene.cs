@@ -25,12 +25,9 @@ public static partial class GameScene
 		// The panels are open in the scene, so their views wake with it; GUIManager's Start closes
 		// them all before it opens the first one.
 		var panels = new UIPanel[7];
-		var menu = BuildMenuPanel(canvas.transform);
-		panels[(int)Panels.Menu] = menu;
-		var gamePanel = BuildGamePanel(canvas.transform);
-		panels[(int)Panels.Game] = gamePanel;
-		var endLevel = BuildEndLevelPanel(canvas.transform);
-		panels[(int)Panels.EndLevel] = endLevel;
+		panels[(int)Panels.Menu] = BuildMenuPanel(canvas.transform);
+		panels[(int)Panels.Game] = BuildGamePanel(canvas.transform);
+		panels[(int)Panels.EndLevel] = BuildEndLevelPanel(canvas.transform);
 		panels[(int)Panels.StageMenu] = BuildStagePanel(canvas.transform);
 		panels[(int)Panels.LevelMenu] = BuildLevelPanel(canvas.transform);
 		panels[(int)Panels.DailyChalenge] = BuildDailyPanel(canvas.transform);
@@ -111,7 +108,7 @@ public static partial class GameScene
 	/// A Button on its own object with the component T beside it; onClick picks the handler of
 	/// that component.
 	/// </summary>
-	static T Button<T>(string name, Transform parent, Func<T, UnityAction> onClick = null, string label = null) where T : Component
+	static T ButtonWith<T>(string name, Transform parent, Func<T, UnityAction> onClick = null, string label = null) where T : Component
 	{
 		var button = Make.Button(name, parent, null, label);
 		var component = button.gameObject.AddComponent<T>();
@@ -173,13 +170,14 @@ public static partial class GameScene
 	/// </summary>
 	static UIChalengeButton ChallengeButton(string name, Transform parent)
 	{
-		var button = Button<UIChalengeButton>(name, parent, b => b.Onclick);
-		Make.Image(name + "Frame", button.transform);
+		var button = ButtonWith<UIChalengeButton>(name, parent, b => b.Onclick);
 		button.FillImage = Make.Image("Fill", button.transform);
 		button.Number = Make.Text("Number", button.transform);
 		button.GeneralLock = Make.Obj("GeneralLock", button.transform);
 		button.DoneImage = Make.Image("Done", button.GeneralLock.transform);
+		Make.Text("DoneText", button.DoneImage.transform, Passed);
 		button.LockImage = Make.Image("Lock", button.GeneralLock.transform);
+		Make.Text("LockText", button.LockImage.transform, Locked);
 		button.ProgressAmount = Make.Image("Progress", button.GeneralLock.transform);
 		return button;
 	}

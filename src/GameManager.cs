@@ -68,12 +68,12 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only a puzzle in play is saved, so the saves made while a level is being restored do not
-	/// overwrite its record.
+	/// Only a puzzle in play on the game panel is saved, so the saves made while a level is being
+	/// restored, or before its grid is shown, do not overwrite its record.
 	/// </summary>
 	public void SaveCurrentPuzzle()
 	{
-		if (GamePlayManager.Instance != null && GamePlayManager.Instance.GameState == StateOfGame.Game)
+		if (GamePlayManager.Instance != null && GamePlayManager.Instance.GameState == StateOfGame.Game && GUIManager.Instance.CurrentPanel == Panels.Game)
 			GUICrossPuzzle.Instance.SaveCells();
 	}
 
