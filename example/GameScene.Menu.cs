@@ -250,8 +250,14 @@ public static partial class GameScene
 		card.RewardText = Make.Text("AchivmentReward", prefab.transform);
 		card.ClaimButton = Make.Button("ClaimButton", prefab.transform, card.Claim_OnClick, "دریافت").gameObject;
 		card.CompleteLayout = Make.Image("AchivmentComplete", prefab.transform).gameObject;
+		Make.Text("AchivmentCompleteText", card.CompleteLayout.transform, Passed);
 		var stars = Make.Obj("Stars", prefab.transform);
-		card.Stars = new[] { Make.Image("Star1", stars.transform).gameObject, Make.Image("Star2", stars.transform).gameObject, Make.Image("Star3", stars.transform).gameObject };
+		card.Stars = new GameObject[3];
+		for (int i = 0; i < card.Stars.Length; i++)
+		{
+			card.Stars[i] = Make.Image("Star" + (i + 1), stars.transform).gameObject;
+			Make.Text("StarText", card.Stars[i].transform, "★");
+		}
 		window.AchivmentCardPrefab = card;
 		return window;
 	}
