@@ -1,0 +1,98 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J8 stage and level menus with the header, J23 exit and cast window.
+/// </summary>
+public class MenuTests
+{
+	static readonly string[] HeaderButtons = { "BackButton", "LevelsButton", "AchivmentButton", "ExitButton", "SettingButton", "HeaderLogo" };
+
+	/// <summary>The header's buttons (and logo) that are shown, in HeaderButtons order.</summary>
+	static string Header(GameSession game) =>
+		string.Join(" ", HeaderButtons.Where(x => game.Find<Transform>(x).gameObject.activeSelf));
+
+	[Fact]
+	public void LevelsButtonListsStagesAndLevelsAndPlaysTheOpenLevel()
+	{
+		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t5"))
+		{
+			var overlay = GUIManager.Instance.LockOverLay;
+			Assert.Equal("LevelsButton AchivmentButton ExitButton SettingButton", Header(game));
+			// The overlay blocks input until the switch ends.
+			GUIManager.Instance.Header.Levels_OnClick();
+			Assert.True(overlay.activeSelf);
+			game.Run("wait 1");
+			Assert.False(overlay.activeSelf);
+			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
+			Assert.Contains("[StageButton(Clone)] 1 جنگل\n      [StageButton(Clone)] 2 دریا قفل", game.Screen);
+			Assert.Equal("BackButton SettingButton HeaderLogo", Header(game));
+			game.Run("tap 2 دریا قفل");
+			Assert.Equal("این بخش هنوز باز نشده است", DailyTests.LastAlert(game));
+			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
+
+			game.Run("tap 1 جنگل");
+			Assert.Equal(Panels.LevelMenu, GUIManager.Instance.CurrentPanel);
+			Assert.Contains("[LevelButton4] 4 تمام", game.Screen);
+			Assert.Contains("[LevelButton5] 5 جاری", game.Screen);
+			Assert.Contains("[LevelButton6] 6 قفل", game.Screen);
+			Assert.Equal("BackButton SettingButton", Header(game));
+			game.Run("tap LevelButton6");
+			Assert.Equal("این مرحله هنوز باز نشده است", DailyTests.LastAlert(game));
+			game.Run("tap LevelButton2");
+			Assert.Equal("شما این مرحله را به پایان رسانده اید", DailyTests.LastAlert(game));
+			Assert.Equal(Panels.LevelMenu, GUIManager.Instance.CurrentPanel);
+
+			game.Run("tap BackButton");
+			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
+
+			game.Run("tap 1 جنگل", "tap LevelButton5");
+			Assert.Equal(Panels.Game, GUIManager.Instance.CurrentPanel);
+			Assert.Equal(5, GameManager.Instance.SelectedLevel.LevelNumber);
+			Assert.Contains("مرحله 5", game.Screen);
+			Assert.Equal("BackButton SettingButton", Header(game));
+			game.Run("tap BackButton");
+			Assert.Equal(Panels.Menu, GUIManager.Instance.CurrentPanel);
+			Assert.False(overlay.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void BackGoesWhereItsSwitchSaysFromEveryPanel()
+	{
+		using (var game = new GameSession("int\tplay\t2"))
+		{
+			var gui = GUIManager.Instance;
+			var current = typeof(GUIManager).GetProperty("CurrentPanel");
+			var expected = new[] { Panels.Menu, Panels.Menu, Panels.EndLevel, Panels.Menu, Panels.StageMenu, Panels.Menu, Panels.Menu };
+			for (var panel = Panels.Menu; panel <= Panels.Event; panel++)
+			{
+				current.SetValue(gui, panel);
+				gui.Header.Back_OnClick();
+				game.Run("wait 0.5");
+				Assert.Equal(expected[(int)panel], gui.CurrentPanel);
+				Assert.False(gui.LockOverLay.activeSelf);
+			}
+		}
+	}
+
+	[Fact]
+	public void ExitQuitsAndTheCastWindowOpensAndCloses()
+	{
+		using (var game = new GameSession("int\tplay\t2"))
+		{
+			game.Run("tap SettingButton", "tap CastButton");
+			Assert.True(GUIManager.Instance.CastWindow.gameObject.activeSelf);
+			Assert.Contains("سازندگان بازی", game.Screen);
+			game.Run("tap CastCloseButton");
+			Assert.False(GUIManager.Instance.CastWindow.gameObject.activeSelf);
+			Assert.DoesNotContain("سازندگان بازی", game.Screen);
+
+			Assert.False(GameRunner.Ended);
+			game.Run("tap ExitButton");
+			Assert.True(EngineHost.QuitRequested);
+			Assert.True(GameRunner.Ended);
+		}
+	}
+}
