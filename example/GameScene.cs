@@ -140,7 +140,8 @@ public static partial class GameScene
 
 	/// <summary>
 	/// One crossword cell: everything sits in the available layout, so a cell the level does not
-	/// use shows nothing; the solved layout holds the letter, the hint text shows a revealed one.
+	/// use shows nothing; the solved layout holds the letter, the hint text shows a revealed one, the
+	/// remain mark the cells of the last word left.
 	/// </summary>
 	static UILetterCell Cell(GameObject cellObject)
 	{
@@ -149,6 +150,7 @@ public static partial class GameScene
 		cell.AvailableLayout = Make.Image("Available", cell.transform).gameObject;
 		var available = cell.AvailableLayout.transform;
 		cell.RemainHint = Make.Image("RemainHint", available).gameObject;
+		Make.Text("RemainMark", cell.RemainHint.transform, "؟");
 		cell.HintText = Make.Text("Hint", available);
 		cell.Solvelayout = Make.Image("Solved", available).gameObject;
 		cell.LetterText = Make.Text("Letter", cell.Solvelayout.transform);

@@ -149,12 +149,12 @@ public static class LoginScene
 		var manager = Make.Add<BackGroundManager>("BackGroundManager", root);
 		var menu = Make.Add<MenuBackGround>("MenuBackGround", manager.transform);
 		manager.MenuBackground = menu;
-		MenuItem("Sky", menu.transform, TimeShow.DayAndNight);
-		MenuItem("Sun", menu.transform, TimeShow.OnlyDay);
-		MenuItem("Moon", menu.transform, TimeShow.OnlyNight);
-		MenuItem("Stars", menu.transform, TimeShow.OnlyNight);
-		MenuItem("Cloud", menu.transform, TimeShow.DayAndNight).gameObject.AddComponent<BGCloud>();
-		var bird = MenuItem("Bird", menu.transform, TimeShow.OnlyDay).gameObject.AddComponent<MovingBGObjects>();
+		MenuItem("Sky", menu.transform, TimeShow.DayAndNight, "آسمان");
+		MenuItem("Sun", menu.transform, TimeShow.OnlyDay, "خورشید");
+		MenuItem("Moon", menu.transform, TimeShow.OnlyNight, "ماه");
+		MenuItem("Stars", menu.transform, TimeShow.OnlyNight, "ستارگان");
+		MenuItem("Cloud", menu.transform, TimeShow.DayAndNight, "ابر").gameObject.AddComponent<BGCloud>();
+		var bird = MenuItem("Bird", menu.transform, TimeShow.OnlyDay, "پرنده").gameObject.AddComponent<MovingBGObjects>();
 		bird.transform.localPosition = new Vector3(1.2f, 0.5f, 0);
 		bird.MinSpeed = 0.03f;
 
@@ -165,15 +165,18 @@ public static class LoginScene
 			backGround.Name = name;
 			backGround.gameObject.AddComponent<Animator>();
 			Make.Image("Scenery", backGround.transform);
+			Make.Text("SceneryName", backGround.transform, "منظره " + name);
 			backGrounds.Add(backGround);
 		}
 		return backGrounds;
 	}
 
-	static BGItem MenuItem(string name, Transform parent, TimeShow time)
+	/// <summary>A piece of the menu scenery; its label stands for the picture on the screen dump.</summary>
+	static BGItem MenuItem(string name, Transform parent, TimeShow time, string label)
 	{
 		var renderer = Make.Add<SpriteRenderer>(name, parent);
 		renderer.sprite = Make.Blank<Sprite>(name);
+		Make.Text(name + "Label", renderer.transform, label);
 		var item = renderer.gameObject.AddComponent<BGItem>();
 		item.ShowTime = time;
 		item.NightColor = new Color(0.4f, 0.4f, 0.6f);

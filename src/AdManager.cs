@@ -231,8 +231,8 @@ public class AdManager : MonoBehaviour
     public static NativeBannerInfo GetNativeBanner(AdZoneType zoneType)
     {
         // About one call in four, and always in the editor, returns the Dummy native banner for
-        // the zone; First throws when none is cached, as does the final fallback.
-        if (UnityEngine.Random.Range(0, 4) == 0 || Application.isEditor)
+        // the zone when one is cached; the final fallback throws when none of the zone is cached.
+        if ((UnityEngine.Random.Range(0, 4) == 0 || Application.isEditor) && mAvailableNativeBannerAds.Exists(x => x.AdProvider == AdProviders.Dummy && x.ZoneType == zoneType))
         {
             return mAvailableNativeBannerAds.First(x => x.AdProvider == AdProviders.Dummy && x.ZoneType == zoneType);
         }

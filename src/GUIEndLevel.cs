@@ -216,7 +216,8 @@ public class GUIEndLevel : UIPanel
                 NextLevel.Change($"مشاهده تقویم", true);
                 break;
             case LevelType.Event:
-                if (EventManager.Instance.CurrentEvent.IsComplete)
+                // The level just played is marked complete only on the tap, so it counts here.
+                if (EventManager.Instance.CurrentEvent.CompleteLevels + 1 >= EventManager.Instance.CurrentEvent.EventLevels.Count)
                 {
                     NextLevel.Change($"مشاهده مراحل", true);
                 }

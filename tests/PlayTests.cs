@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Playing a level from the menu: words, bonus words, finishing, shuffle, backgrounds and hype
+/// (J2-J5, J22). Level 5 is پوست, سوت (a coin on its ت), پست, with the bonus words سوپ and توپ;
+/// level 10 is ماست, مست (coin), سمت; level 20, a stage's last, is نسیم, سیم, نیم.
+/// </summary>
+public class PlayTests
+{
+	/// <summary>A later start at that level, the tutorials that would cover it already seen.</summary>
+	public static string[] At(int level, params string[] more) =>
+		new[] { "int\tplay\t2", "int\tunlock\t" + level, "int\tlast\t" + level, "int\tBonusWordsTut\t1", "int\tHintTut\t1" }.Concat(more).ToArray();
+
+	public static List<UILetterCell> Cells(Func<UILetterCell, bool> which) =>
+		EngineHost.LoadedObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UILetterCell>()).Where(c => c != null && which(c)).ToList();
+
+	static List<UILetterCell> Claimed() => Cells(c => c.CurrentLetterState == LetterState.Claim);
+
+	static int Lines(string screen, string text) => screen.Split('\n').Count(l => l.Trim() == text);
+
+	static List<GUILetter> Wheel() =>
+		EngineHost.LoadedObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<GUILetter>()).Where(l => l != null).ToList();
+
+	static bool Hyped(string screen) => new[] { "عالی", "آفرین", "باریکلا" }.Any(screen.Contains);
+
+	static bool Shaken() => EngineHost.LoadedObjects.First(o => o.name == "BackGround جنگل").GetComponent<Animator>().GetBool("shake");
+
+	/// <summary>Runs the commands settling only half a second, so a short-lived alert or hype is still on screen.</summary>
+	static string Quick(GameSession session, params string[] commands)
+	{
+		GameRunner.SettleSeconds = 0.5f;
+		try
+		{
+			session.Run(commands);
+			return session.Screen;
+		}
+		finally
+		{
+			GameRunner.SettleSeconds = 2;
+		}
+	}
+
+	[Fact]
+	public void AGridWordFillsItsCellsAndPaysItsCoinAndTheLastWordIsMarked()
+	{
+		using var session = new GameSession(At(5));
+		session.Run("tap PlayButton", "drag تسپ", "drag سو");
+		Assert.Empty(Claimed());
+		session.Run("drag پوست");
+		Assert.Equal(new[] { 1, 2, 3, 4 }, Claimed().Select(c => (int)c.Position.x).OrderBy(x => x));
+		session.Run("drag پوست", "drag سوت", "wait 1");
+		Assert.Equal(6, Claimed().Count);
+		Assert.Equal(1, Player.Instance.Coin);
+		Assert.Contains("\n    1\n", session.Screen);
+		// پست is left: its three cells carry the remain mark.
+		Assert.Equal(3, Lines(session.Screen, "؟"));
+	}
+
+	[Fact]
+	public void CheckedWordsGiveTheirResultsInOrderOfPrecedence()
+	{
+		using var session = new GameSession(At(5));
+		var results = new List<WordCheckResault>();
+		GamePlayManager.OnCreatedWordChecked += (result, word, dictionaryWord) => results.Add(result);
+		session.Run("tap PlayButton", "drag تسپ", "drag سو", "drag پوست", "drag پوست", "drag سوپ", "drag سوپ");
+		Assert.Equal(new[] { WordCheckResault.False, WordCheckResault.False, WordCheckResault.CorrectPuzzle, WordCheckResault.FindInPuzzle, WordCheckResault.CorrectBonus, WordCheckResault.FindInBonus }, results);
+		// A word whose cells are all claimed already counts as found, not as a fresh solve.
+		var sowt = GameManager.Instance.SelectedLevel.Words[1];
+		sowt.CellLetters.ForEach(GUICrossPuzzle.Instance.SolveACell);
+		session.Run("drag سوت");
+		Assert.Equal(WordCheckResault.FindInPuzzle, results.Last());
+		Assert.Contains(sowt, GamePlayManager.Instance.SolvedWords);
+		Assert.Equal(new List<string> { "سوپ" }, GamePlayManager.Instance.AvailableBonusWords);
+	}
+
+	[Fact]
+	public void ReenteringTheLetterBeforeTheLastUndoesItAndItsLine()
+	{
+		using var session = new GameSession(At(5));
+		session.Run("tap PlayButton");
+		var wheel = Wheel();
+		GUILetter Letter(string l) => wheel.First(x => x.Letter.ToString() == l);
+		int Drawn() => EngineHost.LoadedObjects.Count(o => o.activeInHierarchy && o.GetComponent<DrawingLine>() != null);
+		Letter("پ").OnBeginDrag();
+		Letter("و").OnPointerEnter();
+		Letter("س").OnPointerEnter();
+		Assert.Equal("پوس", GamePlayManager.Instance.CreatedWord);
+		Assert.Equal(3, Drawn());
+		Letter("پ").OnPointerEnter();
+		Assert.Equal("پوس", GamePlayManager.Instance.CreatedWord);
+		Letter("و").OnPointerEnter();
+		Assert.Equal("پو", GamePlayManager.Instance.CreatedWord);
+		Assert.Equal(2, Drawn());
+		Assert.False(Letter("س").IsAdded);
+		int checks = 0;
+		GamePlayManager.OnCreatedWordChecked += (result, word, dictionaryWord) => checks++;
+		Letter("و").OnEndDrag();
+		Assert.Equal(0, Drawn());
+		Assert.DoesNotContain(wheel, x => x.IsAdded);
+		// An end without a begin checks nothing.
+		Letter("و").OnEndDrag();
+		session.Run("wait 1");
+		Assert.Equal(1, checks);
+		Assert.Equal(string.Empty, GamePlayManager.Instance.CreatedWord);
+		Assert.Empty(Claimed());
+	}
+
+	[Fact]
+	public void ABonusWordIsCountedListedAndRefusedTwice()
+	{
+		using var session = new GameSession(At(5));
+		session.Run("tap PlayButton", "drag سوپ");
+		Assert.Contains("[StarButton] 1", session.Screen);
+		session.Run("tap StarButton");
+		Assert.Equal(1, Lines(session.Screen, "سوپ"));
+		session.Run("tap BonusCloseButton");
+		Assert.Contains("این کلمه قبلا اضافه شده", Quick(session, "drag سوپ"));
+		Assert.Contains("[StarButton] 1", session.Screen);
+		Assert.Empty(Claimed());
+	}
+
+	[Fact]
+	public void FinishingALevelPaysTheStarsAndOpensTheNextOne()
+	{
+		using var session = new GameSession(At(5));
+		session.Run("tap PlayButton", "drag پوست", "drag سوت", "drag سوپ", "drag پست", "wait 5");
+		var screen = session.Screen;
+		Assert.Contains("مرحله 5 تمام شد", screen);
+		Assert.Contains("5/20", screen);
+		Assert.Contains("[NextLevelButton] مرحله 6", screen);
+		Assert.Equal(2, Player.Instance.Coin);
+		session.Run("tap NextLevelButton");
+		Assert.Contains("مرحله 6", session.Screen);
+		Assert.Equal(6, Player.Instance.UnlockedLevel);
+		Assert.Contains("int\tunlock\t6", session.Saved);
+		Assert.Empty(Claimed());
+	}
+
+	[Fact]
+	public void TheStagesLastLevelClaimsItsGiftBeforeTheNextLevel()
+	{
+		using var session = new GameSession(At(20));
+		session.Run("tap PlayButton", "drag نسیم", "drag سیم", "drag نیم", "wait 8");
+		Assert.Contains("هدیه پایان بخش", session.Screen);
+		Assert.Contains("[NextLevelButton] دریافت", session.Screen);
+		session.Run("tap NextLevelButton");
+		Assert.Equal(101, Player.Instance.Coin);
+		session.Run("wait 2");
+		Assert.Contains("مرحله 21", session.Screen);
+		Assert.Equal(21, Player.Instance.UnlockedLevel);
+	}
+
+	[Fact]
+	public void ShuffleMovesTheWheelLettersToOtherPlaces()
+	{
+		using var session = new GameSession(At(5));
+		session.Run("tap PlayButton");
+		var before = Wheel().ToDictionary(l => l, l => l.transform.localPosition);
+		session.Run("tap ShuffleButton");
+		var after = Wheel().ToDictionary(l => l, l => l.transform.localPosition);
+		Assert.Equal(before.Values.OrderBy(p => p.x).ThenBy(p => p.y), after.Values.OrderBy(p => p.x).ThenBy(p => p.y));
+		Assert.Contains(after, x => x.Value != before[x.Key]);
+	}
+
+	[Fact]
+	public void TheMenuShowsDayOrNightSceneryAndPlayTheStagesWhichShakes()
+	{
+		using var session = new GameSession(At(5));
+		bool night = DateTime.Now.Hour > 17 || DateTime.Now.Hour < 6;
+		Assert.Contains(night ? "ستارگان" : "خورشید", session.Screen);
+		BackGroundManager.Instance.ChangeDayTime(false);
+		Assert.Contains("خورشید", session.Screen);
+		Assert.DoesNotContain("ستارگان", session.Screen);
+		BackGroundManager.Instance.ChangeDayTime(true);
+		Assert.Contains("ستارگان", session.Screen);
+		Assert.DoesNotContain("خورشید", session.Screen);
+		session.Run("tap PlayButton", "drag تسپ");
+		Assert.Contains("منظره جنگل", session.Screen);
+		Assert.DoesNotContain("ستارگان", session.Screen);
+		Assert.False(Shaken());
+		Assert.True(Hyped(Quick(session, "drag پوست")));
+		Assert.True(Shaken());
+	}
+
+	[Fact]
+	public void AHypeComesForACoinWordOrAfterHalfAMinuteNotForAShortWord()
+	{
+		using (var session = new GameSession(At(10)))
+		{
+			session.Run("tap PlayButton");
+			Assert.False(Hyped(Quick(session, "drag سمت")));
+			session.Run("wait 1");
+			Assert.True(Hyped(Quick(session, "drag مست")));
+		}
+		using (var session = new GameSession(At(10)))
+		{
+			session.Run("tap PlayButton", "wait 31");
+			Assert.True(Hyped(Quick(session, "drag سمت")));
+		}
+	}
+}

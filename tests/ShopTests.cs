@@ -1,0 +1,118 @@
+using System.Linq;
+using BazaarPlugin;
+using Xunit;
+
+public class ShopTests
+{
+	static readonly string[] Menu = { "int\tplay\t2", "int\tunlock\t5", "int\tlast\t5", "int\tcoin\t100" };
+
+	/// <summary>The market chosen again, as IAPManager.Init chooses it from MarketManager.</summary>
+	static void UseMyket(GameSession game)
+	{
+		MarketManager.Instance.CurrentMarket = Markets.Myket;
+		IAPManager.Instance.Init(IAPManager.Instance.Infos);
+		game.Run("wait 1");
+	}
+
+	[Fact]
+	public void UnpaidBuyFailsRestoreFindsNothingAndAPaidBuyGrantsCoins()
+	{
+		using (var game = new GameSession(Menu))
+		{
+			game.Run("tap ShopButton");
+			var screen = game.Screen;
+			Assert.Contains("[ShopItem(Clone)] کیسه سکه 9000 تومان", screen);
+			Assert.Contains("[ShopItem(Clone)] بسته کمکی 15000 تومان", screen);
+
+			var output = game.Run("tap کیسه سکه 9000 تومان");
+			Assert.Contains("coin_small_Requested", output);
+			Assert.Contains("خرید ناموفق", game.Screen);
+			Assert.Equal(100, Player.Instance.Coin);
+			game.Run("tap OkButton", "tap RestoreButton");
+			Assert.Contains("خريدي براي شما ثبت نشده است", game.Screen);
+			Assert.DoesNotContain("خرید ناموفق", game.Screen);
+			game.Run("tap OkButton");
+
+			BazaarIAB.PayNextPurchase("inapp", "۹۰۰۰۰");
+			output = game.Run("tap کیسه سکه 9000 تومان");
+			Assert.Contains("GameAnalytics: Business IRR 90000 IAP:coin_small", output);
+			Assert.Contains("[RewardCard] 500", game.Screen);
+			Assert.Equal(600, Player.Instance.Coin);
+			Assert.False(Player.Instance.IsNoAds);
+			Assert.Contains("int\tcoin\t600", game.Saved);
+		}
+	}
+
+	[Fact]
+	public void MyketGrantsPaidPacksAndNoAdsAfterARestore()
+	{
+		using (var game = new GameSession(Menu))
+		{
+			UseMyket(game);
+			game.Run("tap ShopButton", "tap بسته کمکی 15000 تومان");
+			Assert.Contains("خرید ناموفق", game.Screen);
+			game.Run("tap OkButton", "tap RestoreButton");
+			Assert.Contains("خريدي براي شما ثبت نشده است", game.Screen);
+			game.Run("tap OkButton");
+
+			StoreHandler.PayNextPurchase("۱۵۰۰۰");
+			game.Run("tap بسته کمکی 15000 تومان", "wait 8");
+			Assert.Equal(400, Player.Instance.Coin);
+			Assert.Equal(5, PerkManager.Instance.GetPerkWithType(PerksType.Hint).ChargeCount);
+			Assert.Equal(3, PerkManager.Instance.GetPerkWithType(PerksType.BullsEye).ChargeCount);
+			Assert.Equal(2, PerkManager.Instance.GetPerkWithType(PerksType.FireWork).ChargeCount);
+
+			StoreHandler.PayNextPurchase("۱۹۰۰۰");
+			game.Run("tap NoAdsItemButton");
+			Assert.True(Player.Instance.IsNoAds);
+			Assert.Contains("[RewardCard] بدون تبلیغ", game.Screen);
+			Assert.Equal(400, Player.Instance.Coin);
+		}
+	}
+
+	[Fact]
+	public void AMarketNotAvailableGrantsNothing()
+	{
+		using (var game = new GameSession(Menu))
+		{
+			game.Find<CafeBazarIAP>().ChangeAvalablity(false);
+			game.Run("tap ShopButton", "tap NoAdsItemButton");
+			Assert.Contains("مارکت در دسترس نیست", game.Screen);
+			game.Run("tap OkButton", "tap RestoreButton");
+			Assert.Contains("مارکت در دسترس نیست", game.Screen);
+			Assert.False(Player.Instance.IsNoAds);
+			Assert.Equal(100, Player.Instance.Coin);
+		}
+	}
+
+	[Fact]
+	public void TheNoAdsOfferTakesTheFifthAdOnceAndGoesToBilling()
+	{
+		string[][] levels =
+		{
+			new[] { "پارک", "کار", "پاک" }, new[] { "زمان", "نماز", "نام" }, new[] { "شمال", "شام", "مال" },
+			new[] { "راست", "ترس", "تار" }, new[] { "سرود", "سرد", "درس" }, new[] { "نشان", "نان", "شنا" }
+		};
+		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t31", "int\tlast\t31", "int\tHintTut\t1", "int\tBullsEyeTut\t1"))
+		{
+			game.Run("tap PlayButton");
+			var ads = 0;
+			for (int i = 0; i < levels.Length; i++)
+			{
+				game.Run(levels[i].Select(x => "drag " + x).ToArray());
+				var output = game.Run("wait 5", "tap NextLevelButton");
+				ads += output.Split("TapsellPlus: ad YOUR_INTERSTITIAL_ZONE_ID shown").Length - 1;
+				Assert.Equal(i == 4, game.Screen.Contains("[BuyNoAdsButton] خرید"));
+				if (i == 4)
+				{
+					Assert.Equal(4, ads);
+					game.Run("tap BuyNoAdsButton");
+					Assert.Contains("خرید ناموفق", game.Screen);
+					Assert.False(Player.Instance.IsNoAds);
+					game.Run("tap OkButton");
+				}
+			}
+			Assert.Equal(5, ads);
+		}
+	}
+}
