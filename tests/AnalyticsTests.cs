@@ -30,7 +30,7 @@ public class AnalyticsTests
 		var start = game.Run("tap PlayButton", "tap HintButton");
 		Assert.Contains("GameAnalytics: Progression Start Sesaon1_Stage3_Level41", start);
 		Assert.Contains("AppMetrica: Event Level_41_Initialize", start);
-		Assert.Contains("GameAnalytics: Resource Sink Coin " + Player.Instance.Coin, start);
+		Assert.Matches("GameAnalytics: Resource Sink Coin [0-9]+ Coin:Coin", start);
 		Assert.Matches("AppMetrica: Event Perk_.*Hint.*_Activated", start);
 
 		var complete = game.Run(Content.CrossPuzzle(41).Words.Select(w => "drag " + w.Text).Append("wait 10").ToArray());

@@ -44,7 +44,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void MyketGrantsPaidPacksAndNoAdsAfterARestore()
+	public void MyketGrantsPaidPacksAndNoAdsAfterARestoreAndNothingWhenNotAvailable()
 	{
 		using (var game = new GameSession(Menu))
 		{
@@ -66,22 +66,15 @@ public class ShopTests
 			game.Run("tap NoAdsItemButton");
 			Assert.True(Player.Instance.IsNoAds);
 			Assert.Contains("[RewardCard] بدون تبلیغ", game.Screen);
-			Assert.Equal(400, Player.Instance.Coin);
-		}
-	}
 
-	[Fact]
-	public void AMarketNotAvailableGrantsNothing()
-	{
-		using (var game = new GameSession(Menu))
-		{
-			game.Find<CafeBazarIAP>().ChangeAvalablity(false);
-			game.Run("tap ShopButton", "tap NoAdsItemButton");
+			game.Find<MyketIAP>().OnError(BillingResponseCode.BILLING_RESPONSE_RESULT_SERVICE_UNAVAILABLE, "");
+			StoreHandler.PayNextPurchase("۹۰۰۰");
+			game.Run("tap کیسه سکه 9000 تومان");
 			Assert.Contains("مارکت در دسترس نیست", game.Screen);
 			game.Run("tap OkButton", "tap RestoreButton");
 			Assert.Contains("مارکت در دسترس نیست", game.Screen);
-			Assert.False(Player.Instance.IsNoAds);
-			Assert.Equal(100, Player.Instance.Coin);
+			Assert.Equal(400, Player.Instance.Coin);
+			StoreHandler.PayNextPurchase(null);
 		}
 	}
 

@@ -104,8 +104,9 @@ public class StoreHandler : MonoBehaviour
 
     public void UpdatePurchasesAndDetails(Product[] products)
     {
-        var purchases = mPurchases.Where(x => products.Any(p => p.productId == x.productId)).ToList();
-        var details = mProducts.Where(x => products.Any(p => p.productId == x.productId)).ToList();
+        // As the store's inventory query does: every purchase owned, whatever was asked; details of the owned and the asked.
+        var purchases = mPurchases.ToList();
+        var details = mProducts.Where(x => purchases.Any(p => p.productId == x.productId) || products.Any(p => p.productId == x.productId)).ToList();
         mAnswers.Enqueue(() => mListener.OnPurchasesAndDetailsUpdated(purchases, details));
     }
 
