@@ -1,6 +1,4 @@
-using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -12,17 +10,6 @@ public class AdTests
 	const string Banner = "banner YOUR_STANDARD_BANNER_ZONE_ID shown";
 	const string Interstitial = "ad YOUR_INTERSTITIAL_ZONE_ID shown and closed";
 
-	/// <summary>
-	/// The game as the example starts it, after emptying AdManager's static caches of ads and
-	/// banners, which a new process would have empty but an earlier test's session leaves filled.
-	/// </summary>
-	static GameSession Start(params string[] prefs)
-	{
-		foreach (var name in new[] { "mAvailableNativeBannerAds", "mAvailableVideoAds" })
-			((IList)typeof(AdManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		return new GameSession(prefs);
-	}
-
 	/// <summary>Plays the level the menu's play button opens, solves it and taps next.</summary>
 	static string PlayAndFinish(GameSession game, int level) =>
 		game.Run(new[] { "tap PlayButton" }.Concat(Content.CrossPuzzle(level).Words.Select(w => "drag " + w.Text)).Concat(new[] { "wait 10", "tap NextLevelButton" }).ToArray());
@@ -30,7 +17,7 @@ public class AdTests
 	[Fact]
 	public void FreeCoinsVideoPaysItsReward()
 	{
-		using var game = Start("int\tplay\t5", "int\tcoin\t100");
+		using var game = new GameSession("int\tplay\t5", "int\tcoin\t100");
 		game.Run("tap FreeCoinsButton");
 		Assert.Contains("[WatchButton]", game.Screen);
 		Assert.Contains("TapsellPlus: ad YOUR_FREE_COIN_ZONE_ID watched, rewarded and closed", game.Run("tap WatchButton"));
@@ -41,7 +28,7 @@ public class AdTests
 	[Fact]
 	public void PastLevelThirtyAnInterstitialIsShownBetweenLevelsAndPastTwentyTheBanner()
 	{
-		using var game = Start("int\tplay\t5", "int\tunlock\t41");
+		using var game = new GameSession("int\tplay\t5", "int\tunlock\t41");
 		// Off Android and iOS no provider is filtered out, so the random pick may be Dummy, which has no banners.
 		Assert.Matches(Banner + "|Dummy Add Not Support Banner Ads", game.StartOutput);
 		Assert.Contains("TapsellPlus: " + Interstitial, PlayAndFinish(game, 41));
@@ -51,14 +38,14 @@ public class AdTests
 	[Fact]
 	public void AdsWaitForTheirLevelsAndStopWithNoAds()
 	{
-		using (var game = Start("int\tplay\t5", "int\tunlock\t20"))
+		using (var game = new GameSession("int\tplay\t5", "int\tunlock\t20"))
 			Assert.DoesNotMatch(Banner + "|Banner Ads", game.StartOutput);
-		using (var game = Start("int\tplay\t5", "int\tunlock\t30"))
+		using (var game = new GameSession("int\tplay\t5", "int\tunlock\t30"))
 		{
 			Assert.DoesNotContain("Interstitial", PlayAndFinish(game, 30));
 			Assert.Equal(31, GameManager.Instance.SelectedLevel.LevelNumber);
 		}
-		using (var game = Start("int\tplay\t5", "int\tunlock\t41", "int\tNoAds\t1"))
+		using (var game = new GameSession("int\tplay\t5", "int\tunlock\t41", "int\tNoAds\t1"))
 		{
 			Assert.DoesNotMatch(Banner + "|Banner Ads", game.StartOutput);
 			Assert.DoesNotContain("Interstitial", PlayAndFinish(game, 41));
@@ -69,7 +56,7 @@ public class AdTests
 	[Fact]
 	public void NativePromotionOpensItsWindowAndItsActionConsumesTheBanner()
 	{
-		using var game = Start("int\tplay\t5", "int\tunlock\t41");
+		using var game = new GameSession("int\tplay\t5", "int\tunlock\t41");
 		NativeBannerInfo deleted = null;
 		AdManager.OnNativeDeleted += x => deleted = x;
 		var promotion = game.Find<UiPromotion>("MenuPromotionButton");
@@ -89,7 +76,7 @@ public class AdTests
 	[Fact]
 	public void NativeBannersComeFromTheProvidersInOrderOnceNoDummyBannerIsLeft()
 	{
-		using var game = Start("int\tplay\t5", "int\tunlock\t41");
+		using var game = new GameSession("int\tplay\t5", "int\tunlock\t41");
 		foreach (var banner in game.Find<DummyControler>("Dummy").OurNativeBanners)
 			for (int i = 0; i < 2; i++)
 				AdManager.DeleteNativeBanner(banner);
@@ -104,7 +91,7 @@ public class AdTests
 	[Fact]
 	public void OnlyARewardedVideoWatchedThroughPays()
 	{
-		using var game = Start("int\tplay\t5");
+		using var game = new GameSession("int\tplay\t5");
 		int paid = 0, failed = 0;
 		AdManager.ShowAdd(AdZoneType.FreeCoin, () => paid++, () => failed++);
 		Assert.Equal((0, 0), (paid, failed));

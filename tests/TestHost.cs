@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -33,8 +35,8 @@ public class TempPrefs : IDisposable
 
 /// <summary>
 /// The game started as the example starts it, on a fresh PlayerPrefs file. The game's static
-/// events and instances outlive the engine's reset, so they are cleared first, as a new process
-/// would have them.
+/// events, instances and lists (cached ads among them) outlive the engine's reset, so they are
+/// cleared first, as a new process would have them.
 /// </summary>
 public sealed class GameSession : TempPrefs
 {
@@ -46,6 +48,8 @@ public sealed class GameSession : TempPrefs
 			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly && (typeof(Delegate).IsAssignableFrom(field.FieldType) || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType)))
 					field.SetValue(null, null);
+				else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+					((IList)field.GetValue(null))?.Clear();
 		StartOutput = GameRunner.Start();
 	}
 
