@@ -30,7 +30,7 @@ public static class Program
 public static class GameRunner
 {
 	/// <summary>Simulated seconds run after each command so the game settles.</summary>
-	public static float SettleSeconds = 2;
+	public static float SettleSeconds = 1.5f;
 	/// <summary>Simulated seconds the start may take at most before the commands are read.</summary>
 	public static float StartSeconds = 60;
 

@@ -12,7 +12,11 @@ public class DailyTests
 		GameManager.Instance.SelectedLevel.Words.Select(x => "drag " + x.ToText()).ToArray();
 
 	/// <summary>The text of the last alert shown (alerts go back to their pool after two seconds).</summary>
-	public static string LastAlert(GameSession game) => game.Find<UIAlert>().AlertText.text;
+	public static string LastAlert(GameSession game)
+	{
+		var alerts = UnityEngine.EngineHost.LoadedObjects.Select(o => o.GetComponent<UIAlert>()).Where(a => a != null).ToList();
+		return (alerts.LastOrDefault(a => a.gameObject.activeSelf) ?? alerts[0]).AlertText.text;
+	}
 
 	[Fact]
 	public void TodaysChallengeIsPlayedFinishedAndShownInItsMonth()

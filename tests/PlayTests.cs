@@ -32,6 +32,7 @@ public class PlayTests
 	/// <summary>Runs the commands settling only half a second, so a short-lived alert or hype is still on screen.</summary>
 	static string Quick(GameSession session, params string[] commands)
 	{
+		var settle = GameRunner.SettleSeconds;
 		GameRunner.SettleSeconds = 0.5f;
 		try
 		{
@@ -40,7 +41,7 @@ public class PlayTests
 		}
 		finally
 		{
-			GameRunner.SettleSeconds = 2;
+			GameRunner.SettleSeconds = settle;
 		}
 	}
 
