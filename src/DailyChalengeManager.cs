@@ -100,38 +100,10 @@ public class DailyChalengeManager : DataClient
                 // Keys include the current year, so progress from a previous year is not read
                 // back.
                 var name = Year + "-" + level.LevelNumber;
-                level.SetSavedData(new LastLevelData());
-                // Counts are read first because the list items are stored under indexed keys, e.g.
-                // "1402-15solve0" up to SC minus 1.
-                var isComplet = (bool)DataStore.Load(name + "complete", false);
-                var bc = (int)DataStore.Load(name + "BC", 0);
-                var sc = (int)DataStore.Load(name + "SC", 0);
-                var hc = (int)DataStore.Load(name + "HC", 0);
-                var bonusWords = new List<string>();
-
-                for (var i = 0; i < bc; i++)
-                {
-                    bonusWords.Add((string)DataStore.Load(name + "bonus" + i, string.Empty));
-                }
-
-                var solvedWords = new List<int>();
-
-                for (var i = 0; i < sc; i++)
-                {
-                    var data = (int)DataStore.Load(name + "solve" + i, 0);
-                    solvedWords.Add(data);
-                }
-
-                var hinted = new List<Vector2>();
-
-                for (var i = 0; i < hc; i++)
-                {
-                    hinted.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load(name + "hint" + i, 0)));
-                }
-
                 // Every level gets fresh saved data before it is filled, so SavedData is never
                 // null after a load.
-                level.SavedData.SetData(level.LevelNumber, bonusWords, solvedWords, hinted, isComplet);
+                level.SetSavedData(new LastLevelData());
+                level.SavedData.Load(name, level.LevelNumber);
             }
         }
         return true;
@@ -143,28 +115,7 @@ public class DailyChalengeManager : DataClient
         foreach (var level in Levels.Where(level => level.IsLock == false && level.SavedData != null))
         {
             var name = Year + "-" + level.LevelNumber;
-            // Only counts and the current items are written; entries past a smaller count stay
-            // stored but are never read.
-            DataStore.Save(name + "BC", level.SavedData.BonusWords.Count);
-            DataStore.Save(name + "complete", level.SavedData.IsComplet);
-            DataStore.Save(name + "SC", level.SavedData.SolvedWordsIndex.Count);
-            DataStore.Save(name + "HC", level.SavedData.HintedCells.Count);
-
-            for (var i = 0; i < level.SavedData.SolvedWordsIndex.Count; i++)
-            {
-                DataStore.Save(name + "solve" + i, level.SavedData.SolvedWordsIndex[i]);
-            }
-
-            for (var i = 0; i < level.SavedData.BonusWords.Count; i++)
-            {
-                DataStore.Save(name + "bonus" + i, level.SavedData.BonusWords[i]);
-            }
-
-            for (var i = 0; i < level.SavedData.HintedCells.Count; i++)
-            {
-                // Hinted cells are stored as cell numbers and turned back into positions on load.
-                DataStore.Save(name + "hint" + i, CellConvertor.ConverVectorToIntCellNumber(level.SavedData.HintedCells[i]));
-            }
+            level.SavedData.Save(name);
         }
     }
 }

@@ -82,32 +82,7 @@ public class EventManager : DataClient
             {
                 var name = ev.ID + "-" + level.LevelNumber;
                 level.SetSavedData(new LastLevelData());
-                var isComplet = (bool)DataStore.Load(name + "complete", false);
-                var bc = (int)DataStore.Load(name + "BC", 0);
-                var sc = (int)DataStore.Load(name + "SC", 0);
-                var hc = (int)DataStore.Load(name + "HC", 0);
-                var bonusWords = new List<string>();
-
-                for (var i = 0; i < bc; i++)
-                {
-                    bonusWords.Add((string)DataStore.Load(name + "bonus" + i, string.Empty));
-                }
-
-                var solvedWords = new List<int>();
-
-                for (var i = 0; i < sc; i++)
-                {
-                    solvedWords.Add((int)DataStore.Load(name + "solve" + i, 0));
-                }
-
-                var hinted = new List<Vector2>();
-
-                for (var i = 0; i < hc; i++)
-                {
-                    hinted.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load(name + "hint" + i, 0)));
-                }
-
-                level.SavedData.SetData(level.LevelNumber, bonusWords, solvedWords, hinted, isComplet);
+                level.SavedData.Load(name, level.LevelNumber);
             }
         }
         return true;
@@ -120,25 +95,7 @@ public class EventManager : DataClient
             foreach (var level in ev.EventLevels.Where(level => level.SavedData != null))
             {
                 var name = ev.ID + "-" + level.LevelNumber;
-                DataStore.Save(name + "BC", level.SavedData.BonusWords.Count);
-                DataStore.Save(name + "complete", level.SavedData.IsComplet);
-                DataStore.Save(name + "SC", level.SavedData.SolvedWordsIndex.Count);
-                DataStore.Save(name + "HC", level.SavedData.HintedCells.Count);
-
-                for (var i = 0; i < level.SavedData.SolvedWordsIndex.Count; i++)
-                {
-                    DataStore.Save(name + "solve" + i, level.SavedData.SolvedWordsIndex[i]);
-                }
-
-                for (var i = 0; i < level.SavedData.BonusWords.Count; i++)
-                {
-                    DataStore.Save(name + "bonus" + i, level.SavedData.BonusWords[i]);
-                }
-
-                for (var i = 0; i < level.SavedData.HintedCells.Count; i++)
-                {
-                    DataStore.Save(name + "hint" + i, CellConvertor.ConverVectorToIntCellNumber(level.SavedData.HintedCells[i]));
-                }
+                level.SavedData.Save(name);
             }
         }
     }

@@ -84,5 +84,65 @@ public class LastLevelData
         }
     }
 
+    /// <summary>
+    /// Reads the record stored under name, the way Save writes it.
+    /// </summary>
+    public void Load(string name, int number)
+    {
+        // Counts are read first because the list items are stored under indexed keys, e.g.
+        // "1402-15solve0" up to SC minus 1.
+        var isComplet = (bool)DataStore.Load(name + "complete", false);
+        var bc = (int)DataStore.Load(name + "BC", 0);
+        var sc = (int)DataStore.Load(name + "SC", 0);
+        var hc = (int)DataStore.Load(name + "HC", 0);
+        var bonusWords = new List<string>();
 
+        for (var i = 0; i < bc; i++)
+        {
+            bonusWords.Add((string)DataStore.Load(name + "bonus" + i, string.Empty));
+        }
+
+        var solvedWords = new List<int>();
+
+        for (var i = 0; i < sc; i++)
+        {
+            var data = (int)DataStore.Load(name + "solve" + i, 0);
+            solvedWords.Add(data);
+        }
+
+        var hinted = new List<Vector2>();
+
+        for (var i = 0; i < hc; i++)
+        {
+            hinted.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load(name + "hint" + i, 0)));
+        }
+
+        SetData(number, bonusWords, solvedWords, hinted, isComplet);
+    }
+
+    public void Save(string name)
+    {
+        // Only counts and the current items are written; entries past a smaller count stay
+        // stored but are never read.
+        DataStore.Save(name + "BC", BonusWords.Count);
+        DataStore.Save(name + "complete", IsComplet);
+        DataStore.Save(name + "SC", SolvedWordsIndex.Count);
+        DataStore.Save(name + "HC", HintedCells.Count);
+
+        for (var i = 0; i < SolvedWordsIndex.Count; i++)
+        {
+            DataStore.Save(name + "solve" + i, SolvedWordsIndex[i]);
+        }
+
+        for (var i = 0; i < BonusWords.Count; i++)
+        {
+            DataStore.Save(name + "bonus" + i, BonusWords[i]);
+        }
+
+        for (var i = 0; i < HintedCells.Count; i++)
+        {
+            // Hinted cells are stored as cell numbers and turned back into positions on load.
+            DataStore.Save(name + "hint" + i, CellConvertor.ConverVectorToIntCellNumber(HintedCells[i]));
+        }
+    }
 }
