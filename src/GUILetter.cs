@@ -106,7 +106,7 @@ public class GUILetter : MonoBehaviour
 		{  
 			SetSize();
 			mTheme = theme;
-			var imgs = SelectedGameObject.GetComponentsInChildren<Image>(true); 
+			var imgs = SelectedGameObject.GetComponentsInChildren<Image>(); 
 			imgs[0].color = theme.ThemeColor;
 			// This assumes the selection object has at least two Images. The second one takes the
 			// theme colour at half alpha.
