@@ -92,7 +92,7 @@ public class EventManager : DataClient
     {
         foreach (var ev in Events)
         {
-            foreach (var level in ev.EventLevels.Where(level => level.SavedData != null))
+            foreach (var level in ev.EventLevels)
             {
                 var name = ev.ID + "-" + level.LevelNumber;
                 level.SavedData.Save(name);

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -33,13 +32,7 @@ public class FxManager : MonoBehaviour
 	{
 		GameObject fx = Instantiate(effect, transform);
 		fx.transform.position = pos;
-		StartCoroutine(Remove(fx));
-	}
-
-	private IEnumerator Remove(GameObject fx)
-	{
-		yield return new WaitForSecondsRealtime(LifeTime);
-		Destroy(fx);
+		Destroy(fx, LifeTime);
 	}
 
 	public void GeneratePerkEffect(Vector3 pos, PerksType type)

@@ -74,7 +74,6 @@ public class ShopTests
 			game.Run("tap OkButton", "tap RestoreButton");
 			Assert.Contains("مارکت در دسترس نیست", game.Screen);
 			Assert.Equal(400, Player.Instance.Coin);
-			StoreHandler.PayNextPurchase(null);
 		}
 	}
 

@@ -4,7 +4,7 @@
 // (querySkuDetailsFailedEvent); the inventory holds only purchases paid and not yet consumed, so it is empty
 // unless a test paid. BazaarIAB.PayNextPurchase is for tests only (nothing in the game calls it): it makes the
 // next purchase paid. The store's record lives with the IABEventManager object: EngineHost.Reset ends it, and a
-// new one starts with no purchases and no listeners.
+// new one (init) starts with no purchases, no listeners and no payment pending.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,6 +49,7 @@ namespace BazaarPlugin
 
         public static void init(string publicKey)
         {
+            mPaidProduct = null;
             IABEventManager.Begin();
         }
 

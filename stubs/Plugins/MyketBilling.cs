@@ -83,6 +83,7 @@ public class StoreHandler : MonoBehaviour
     public void SetUpBillingService(IBillingListener listener)
     {
         mListener = listener;
+        mPaidPrice = null;
         mAnswers.Enqueue(() => mListener.OnBillingServiceSetupFinished());
     }
 
