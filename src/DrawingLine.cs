@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public class DrawingLine : MonoBehaviour
 {
 	private GUILetter mStart;
-	private GUILetter mEnd;
 	private DrawLineState mState;
 
 	public void Draw(GUILetter letter, Color color)
@@ -21,8 +20,8 @@ public class DrawingLine : MonoBehaviour
 
 	public void FixIt(GUILetter letter)
 	{
-		mEnd = letter;
-		ChangeState(DrawLineState.Fix);
+		mState = DrawLineState.Fix;
+		Stretch(letter.transform.position);
 	}
 
 	public void ChangeState(DrawLineState state)
@@ -32,9 +31,6 @@ public class DrawingLine : MonoBehaviour
 		{
 			case DrawLineState.Moving:
 				Stretch(Input.mousePosition);
-				break;
-			case DrawLineState.Fix:
-				Stretch(mEnd.transform.position);
 				break;
 			case DrawLineState.Deleted:
 				gameObject.SetActive(false);
