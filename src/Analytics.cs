@@ -46,9 +46,8 @@ public class Analytics : MonoBehaviour
 
     void OnCoinChanged(int currentCoin, int lastCoin)
     {
-        // Equal values count as a Sink. The current total is sent as the amount, not the
-        // difference.
-        GameAnalytics.NewResourceEvent(lastCoin < currentCoin ? GAResourceFlowType.Source : GAResourceFlowType.Sink, "Coin", currentCoin, "Coin", "Coin");
+        // Equal values count as a Sink. The amount gained or spent is sent, as a positive number.
+        GameAnalytics.NewResourceEvent(lastCoin < currentCoin ? GAResourceFlowType.Source : GAResourceFlowType.Sink, "Coin", Mathf.Abs(currentCoin - lastCoin), "Coin", "Coin");
     }
 
     public static void SetDesignEvent(string name)

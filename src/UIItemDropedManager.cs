@@ -48,6 +48,7 @@ public class UIItemDropedManager : MonoBehaviour
     private void Solved(UILetterCell letterCell, PerksType type)
     {
         letterCell.ShowHint(true);
+        DataStore.Instance.SaveDatas();
         FxManager.Instance.GeneratePerkEffect(letterCell.transform.position, type);
     }
 

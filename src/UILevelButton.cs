@@ -84,6 +84,7 @@ public class UILevelButton : MonoBehaviour
             return;
         }
         LevelManager.Instance.LoadLevel(mLevel.LevelNumber);
+        GameManager.Instance.SetSelectedLevel(LevelManager.Instance.CurrentLevel);
         GamePlayManager.Instance.StartTheGame();
     }
 }

@@ -121,12 +121,11 @@ public class WordDictonry : MonoBehaviour
             return;
         }
 
-        word.FixFarsiString();
+        word = word.FixFarsiString();
         if (subDictinries == null)
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
-        // Remove needs the exact stored string, while Check compares through FixCharForDictonry.
         this.subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words.Remove(word);
     }
 
@@ -201,7 +200,7 @@ public class WordDictonry : MonoBehaviour
 
     public void Add(string word)
     {
-        word.FixFarsiString();
+        word = word.FixFarsiString();
         // Skips words already present, so no duplicates are added.
         if (Check(word))
         {

@@ -126,7 +126,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor => false;
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static string version => "1.0";
 		public static string identifier => "com.example.wordgame";
 		public static void OpenURL(string url) => EngineHost.Output?.Invoke("OpenURL: " + url);
