@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class LoginScene
 {
-	public const int LevelCount = 100;
+	public const int LevelCount = 1460;
 	public const int LevelsInStage = 20;
 	public const string EventID = "Bahar";
 

@@ -31,6 +31,8 @@ public static class GameRunner
 {
 	/// <summary>Simulated seconds run after each command so the game settles.</summary>
 	public static float SettleSeconds = 1.5f;
+	/// <summary>Less than the second a hype word shows, so the next screen still holds it; a wait runs the rest.</summary>
+	const float DragSettleSeconds = 0.8f;
 	/// <summary>Simulated seconds the start may take at most before the commands are read.</summary>
 	public static float StartSeconds = 60;
 
@@ -161,7 +163,7 @@ public static class GameRunner
 			Settle(0.1f);
 		}
 		path[path.Count - 1].OnEndDrag();
-		Settle(SettleSeconds);
+		Settle(DragSettleSeconds);
 	}
 
 	/// <summary>
@@ -179,7 +181,8 @@ public static class GameRunner
 	/// <summary>quiet: inside a button, whose line already holds the texts; only buttons show.</summary>
 	static void Dump(GameObject go, int depth, StringBuilder text, bool quiet = false)
 	{
-		if (!go.activeSelf)
+		var group = go.GetComponent<CanvasGroup>();
+		if (!go.activeSelf || group != null && group.alpha <= 0)
 			return;
 		var button = go.GetComponent<Button>();
 		var label = go.GetComponent<Text>();
@@ -197,11 +200,10 @@ public static class GameRunner
 			Dump(child, depth + 1, text, quiet);
 	}
 
-	static IEnumerable<GameObject> Children(GameObject go)
-	{
-		for (int i = 0; i < go.transform.childCount; i++)
-			yield return go.transform.GetChild(i).gameObject;
-	}
+	/// <summary>The children in hierarchy order, but wheel letters in their order around the wheel, from the top counter-clockwise as they are placed.</summary>
+	static IEnumerable<GameObject> Children(GameObject go) =>
+		Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject)
+			.OrderBy(x => x.GetComponent<GUILetter>() == null ? -1 : (Mathf.RoundToInt(Mathf.Atan2(-x.transform.localPosition.x, x.transform.localPosition.y) * Mathf.Rad2Deg) + 360) % 360);
 
 	/// <summary>The texts of a button: its own and its children's, down to the next button.</summary>
 	static IEnumerable<string> Labels(GameObject go)

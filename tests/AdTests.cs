@@ -10,10 +10,6 @@ public class AdTests
 	const string Banner = "banner YOUR_STANDARD_BANNER_ZONE_ID shown";
 	const string Interstitial = "ad YOUR_INTERSTITIAL_ZONE_ID shown and closed";
 
-	/// <summary>Plays the level the menu's play button opens, solves it and taps next.</summary>
-	static string PlayAndFinish(GameSession game, int level) =>
-		game.Run(new[] { "tap PlayButton" }.Concat(Content.CrossPuzzle(level).Words.Select(w => "drag " + w.Text)).Concat(new[] { "wait 10", "tap NextLevelButton" }).ToArray());
-
 	[Fact]
 	public void FreeCoinsVideoPaysItsReward()
 	{
@@ -29,9 +25,9 @@ public class AdTests
 	public void PastLevelThirtyAnInterstitialIsShownBetweenLevelsAndPastTwentyTheBanner()
 	{
 		using var game = new GameSession("int\tplay\t5", "int\tunlock\t41");
-		// Off Android and iOS no provider is filtered out, so the random pick may be Dummy, which has no banners.
-		Assert.Matches(Banner + "|Dummy Add Not Support Banner Ads", game.StartOutput);
-		Assert.Contains("TapsellPlus: " + Interstitial, PlayAndFinish(game, 41));
+		Assert.Contains(Banner, game.StartOutput);
+		game.Run("tap PlayButton");
+		Assert.Contains("TapsellPlus: " + Interstitial, game.Solve() + game.Run("tap NextLevelButton"));
 		Assert.Equal(42, GameManager.Instance.SelectedLevel.LevelNumber);
 	}
 
@@ -42,13 +38,15 @@ public class AdTests
 			Assert.DoesNotMatch(Banner + "|Banner Ads", game.StartOutput);
 		using (var game = new GameSession("int\tplay\t5", "int\tunlock\t30"))
 		{
-			Assert.DoesNotContain("Interstitial", PlayAndFinish(game, 30));
+			game.Run("tap PlayButton");
+			Assert.DoesNotContain("Interstitial", game.Solve() + game.Run("tap NextLevelButton"));
 			Assert.Equal(31, GameManager.Instance.SelectedLevel.LevelNumber);
 		}
 		using (var game = new GameSession("int\tplay\t5", "int\tunlock\t41", "int\tNoAds\t1"))
 		{
 			Assert.DoesNotMatch(Banner + "|Banner Ads", game.StartOutput);
-			Assert.DoesNotContain("Interstitial", PlayAndFinish(game, 41));
+			game.Run("tap PlayButton");
+			Assert.DoesNotContain("Interstitial", game.Solve() + game.Run("tap NextLevelButton"));
 			Assert.Equal(42, GameManager.Instance.SelectedLevel.LevelNumber);
 		}
 	}

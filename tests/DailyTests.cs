@@ -7,10 +7,6 @@ using Xunit;
 /// </summary>
 public class DailyTests
 {
-	/// <summary>Drags every word of the level in play.</summary>
-	public static string[] SolveAll() =>
-		GameManager.Instance.SelectedLevel.Words.Select(x => "drag " + x.ToText()).ToArray();
-
 	/// <summary>The text of the last alert shown (alerts go back to their pool after two seconds).</summary>
 	public static string LastAlert(GameSession game)
 	{
@@ -32,8 +28,7 @@ public class DailyTests
 
 			game.Run("tap DailyStartButton");
 			Assert.Same(today, GameManager.Instance.SelectedLevel);
-			game.Run(SolveAll());
-			game.Run("wait 5");
+			game.Solve();
 			var month = DailyChalengeManager.Instance.CurrentMonth;
 			Assert.Contains("روز " + today.Day + " تمام شد", game.Screen);
 			Assert.Contains("1/" + month.AvailableLevel.Count, game.Screen);
@@ -53,8 +48,12 @@ public class DailyTests
 				Assert.DoesNotContain("قفل", game.Screen);
 				game.Run("tap NextMonthButton");
 			}
-			game.Run(today.Day < month.Levels.Count ? new[] { "tap Day" + (today.Day + 1) } : new[] { "tap NextMonthButton", "tap Day1" });
-			Assert.Equal("این مرحله هنوز باز نشده است", LastAlert(game));
+			// On the year's last day no day is still to come.
+			if (today.Day < month.Levels.Count || month.NextAvailable)
+			{
+				game.Run(today.Day < month.Levels.Count ? new[] { "tap Day" + (today.Day + 1) } : new[] { "tap NextMonthButton", "tap Day1" });
+				Assert.Equal("این مرحله هنوز باز نشده است", LastAlert(game));
+			}
 			Assert.Equal(Panels.DailyChalenge, GUIManager.Instance.CurrentPanel);
 			Assert.False(DailyChalengeManager.Instance.GetMonth(Month.Farvardin).PreviousAvailable);
 			Assert.False(DailyChalengeManager.Instance.GetMonth(Month.Esfand).NextAvailable);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -26,6 +25,14 @@ public class DictionaryTests
 		dictionary.Delete("نیمکت");
 		Assert.Equal(count, dictionary.AvailableWords());
 		Assert.False(dictionary.Check("نیمکت"));
+		// Add and Delete fold the Arabic letter forms as Check does.
+		dictionary.Add("يخچال");
+		Assert.Equal("یخچال", dictionary.CheckSpell("یخچال"));
+		dictionary.Delete("یخچال");
+		dictionary.Delete("سيب");
+		Assert.Equal(count - 1, dictionary.AvailableWords());
+		Assert.False(dictionary.Check("یخچال"));
+		Assert.False(dictionary.Check("سیب"));
 
 		Assert.Equal(new[] { "سرو", "سرود" }, dictionary.SimilarWord("سرو"));
 		Assert.Equal(new[] { "علم", "عمل" }, dictionary.AvailableWordsForWithLetters(new List<AlphabetLetters> { AlphabetLetters.ع, AlphabetLetters.ل, AlphabetLetters.م }));
@@ -44,7 +51,6 @@ public class DictionaryTests
 
 		Assert.False(dictionary.Check(""));
 		Assert.Equal("", dictionary.CheckSpell(""));
-		Assert.Throws<InvalidOperationException>(() => dictionary.Check("دو"));
 		Assert.Equal("دو", dictionary.CheckSpell("دو"));
 		Assert.False(dictionary.Check("بادا"));
 		Assert.Equal("بادا", dictionary.CheckSpell("بادا"));

@@ -24,8 +24,7 @@ public class EventTests
 			Assert.Contains("      0/10\n      [EventLevel1] 1\n", game.Screen);
 			game.Run("tap EventLevel1");
 			Assert.Same(ev.EventLevels[0], GameManager.Instance.SelectedLevel);
-			game.Run(DailyTests.SolveAll());
-			game.Run("wait 5");
+			game.Solve();
 			Assert.Contains("1/10\n    [NextLevelButton] مرحله بعد", game.Screen);
 
 			game.Run("tap NextLevelButton");
@@ -52,8 +51,7 @@ public class EventTests
 		using (var game = new GameSession(lines.ToArray()))
 		{
 			game.Run("tap EventShowButton", "tap EventLevel10");
-			game.Run(DailyTests.SolveAll());
-			game.Run("wait 5");
+			game.Solve();
 			Assert.Contains("[NextLevelButton] مشاهده مراحل", game.Screen);
 			game.Run("tap NextLevelButton");
 			Assert.Equal(Panels.Event, GUIManager.Instance.CurrentPanel);

@@ -16,41 +16,44 @@ public class MenuTests
 	[Fact]
 	public void LevelsButtonListsStagesAndLevelsAndPlaysTheOpenLevel()
 	{
-		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t5"))
+		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t81"))
 		{
 			var overlay = GUIManager.Instance.LockOverLay;
 			Assert.Equal("LevelsButton AchivmentButton ExitButton SettingButton", Header(game));
+			// A daily level first: the level picked below is played, not the daily one again.
+			game.Run("tap DailyStartButton", "tap BackButton");
 			// The overlay blocks input until the switch ends.
 			GUIManager.Instance.Header.Levels_OnClick();
 			Assert.True(overlay.activeSelf);
 			game.Run("wait 1");
 			Assert.False(overlay.activeSelf);
 			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
-			Assert.Contains("[StageButton(Clone)] 1 جنگل\n      [StageButton(Clone)] 2 دریا قفل", game.Screen);
+			Assert.Contains("[StageButton(Clone)] 5 شهر\n      [StageButton(Clone)] 6 جنگل قفل", game.Screen);
 			Assert.Equal("BackButton SettingButton HeaderLogo", Header(game));
-			game.Run("tap 2 دریا قفل");
+			game.Run("tap 6 جنگل قفل");
 			Assert.Equal("این بخش هنوز باز نشده است", DailyTests.LastAlert(game));
 			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
 
-			game.Run("tap 1 جنگل");
+			game.Run("tap 5 شهر");
 			Assert.Equal(Panels.LevelMenu, GUIManager.Instance.CurrentPanel);
-			Assert.Contains("[LevelButton4] 4 تمام", game.Screen);
-			Assert.Contains("[LevelButton5] 5 جاری", game.Screen);
-			Assert.Contains("[LevelButton6] 6 قفل", game.Screen);
+			Assert.Contains("[LevelButton1] 81 جاری", game.Screen);
+			Assert.Contains("[LevelButton2] 82 قفل", game.Screen);
 			Assert.Equal("BackButton SettingButton", Header(game));
-			game.Run("tap LevelButton6");
-			Assert.Equal("این مرحله هنوز باز نشده است", DailyTests.LastAlert(game));
 			game.Run("tap LevelButton2");
+			Assert.Equal("این مرحله هنوز باز نشده است", DailyTests.LastAlert(game));
+			game.Run("tap BackButton", "tap 4 کوهستان");
+			Assert.Contains("[LevelButton20] 80 تمام", game.Screen);
+			game.Run("tap LevelButton20");
 			Assert.Equal("شما این مرحله را به پایان رسانده اید", DailyTests.LastAlert(game));
 			Assert.Equal(Panels.LevelMenu, GUIManager.Instance.CurrentPanel);
 
 			game.Run("tap BackButton");
 			Assert.Equal(Panels.StageMenu, GUIManager.Instance.CurrentPanel);
 
-			game.Run("tap 1 جنگل", "tap LevelButton5");
+			game.Run("tap 5 شهر", "tap LevelButton1");
 			Assert.Equal(Panels.Game, GUIManager.Instance.CurrentPanel);
-			Assert.Equal(5, GameManager.Instance.SelectedLevel.LevelNumber);
-			Assert.Contains("مرحله 5", game.Screen);
+			Assert.Equal(81, GameManager.Instance.SelectedLevel.LevelNumber);
+			Assert.Contains("مرحله 81", game.Screen);
 			Assert.Equal("BackButton SettingButton", Header(game));
 			game.Run("tap BackButton");
 			Assert.Equal(Panels.Menu, GUIManager.Instance.CurrentPanel);

@@ -7,9 +7,6 @@ using Xunit;
 /// </summary>
 public class PerkTests
 {
-	static string[] AtLevel(int level, params string[] more) =>
-		new[] { "int\tplay\t2", "int\tunlock\t" + level, "int\tlast\t" + level }.Concat(more).ToArray();
-
 	static int Hinted => EngineHost.LoadedObjects.Select(x => x.GetComponent<UILetterCell>()).Count(x => x != null && x.Hinted);
 
 	static bool Exists(string name) => EngineHost.LoadedObjects.Any(x => x.name == name);
@@ -25,7 +22,7 @@ public class PerkTests
 	[Fact]
 	public void HintAndBullsEyeSpendAChargeFirstThenCoinsAndRevealTheirCell()
 	{
-		using (var game = new GameSession(AtLevel(26, "int\tcoin\t500", "int\tHint\t1", "int\tBullsEyeTut\t1")))
+		using (var game = new GameSession(GameSession.At(26, "int\tcoin\t500", "int\tHint\t1", "int\tBullsEyeTut\t1")))
 		{
 			game.Run("tap PlayButton");
 			var spent = Spent();
@@ -56,7 +53,7 @@ public class PerkTests
 	[Fact]
 	public void FireWorkRevealsUpToFiveCellsThenTheAlertSaysNothingIsLeft()
 	{
-		using (var game = new GameSession(AtLevel(61, "int\tcoin\t1000", "int\tFireWorkTut\t1")))
+		using (var game = new GameSession(GameSession.At(61, "int\tcoin\t1000", "int\tFireWorkTut\t1")))
 		{
 			game.Run("tap PlayButton");
 			var spent = Spent();
@@ -77,7 +74,7 @@ public class PerkTests
 	[Fact]
 	public void WithoutChargeOrCoinsThePerksOfferTheShopUntilCharged()
 	{
-		using (var game = new GameSession(AtLevel(26, "int\tcoin\t30", "int\tBullsEyeTut\t1")))
+		using (var game = new GameSession(GameSession.At(26, "int\tcoin\t30", "int\tBullsEyeTut\t1")))
 		{
 			const string question = "سکه شما کافی نیست،آیا مایل هستید از فروشگاه ما دیدن کنید؟";
 			game.Run("tap PlayButton", "tap HintButton");

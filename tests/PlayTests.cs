@@ -11,10 +11,6 @@ using Xunit;
 /// </summary>
 public class PlayTests
 {
-	/// <summary>A later start at that level, the tutorials that would cover it already seen.</summary>
-	public static string[] At(int level, params string[] more) =>
-		new[] { "int\tplay\t2", "int\tunlock\t" + level, "int\tlast\t" + level, "int\tBonusWordsTut\t1", "int\tHintTut\t1" }.Concat(more).ToArray();
-
 	public static List<UILetterCell> Cells(Func<UILetterCell, bool> which) =>
 		EngineHost.LoadedObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UILetterCell>()).Where(c => c != null && which(c)).ToList();
 
@@ -29,59 +25,41 @@ public class PlayTests
 
 	static bool Shaken() => EngineHost.LoadedObjects.First(o => o.name == "BackGround جنگل").GetComponent<Animator>().GetBool("shake");
 
-	/// <summary>Runs the commands settling only half a second, so a short-lived alert or hype is still on screen.</summary>
-	static string Quick(GameSession session, params string[] commands)
-	{
-		var settle = GameRunner.SettleSeconds;
-		GameRunner.SettleSeconds = 0.5f;
-		try
-		{
-			session.Run(commands);
-			return session.Screen;
-		}
-		finally
-		{
-			GameRunner.SettleSeconds = settle;
-		}
-	}
+	/// <summary>The wheel letters in the order the screen lists them (below the title, before any cell is filled).</summary>
+	static string WheelOnScreen(GameSession session) =>
+		string.Concat(session.Screen.Split('\n').SkipWhile(l => !l.Contains("مرحله")).Skip(1).TakeWhile(l => l.Trim().Length == 1).Select(l => l.Trim()));
 
 	[Fact]
-	public void AGridWordFillsItsCellsAndPaysItsCoinAndTheLastWordIsMarked()
+	public void GridWordsFillTheirCellsAndPayTheirCoinAndCheckedWordsGiveTheirResultsInOrderOfPrecedence()
 	{
-		using var session = new GameSession(At(5));
-		session.Run("tap PlayButton", "drag تسپ", "drag سو");
+		using var session = new GameSession(GameSession.At(5));
+		var results = new List<WordCheckResault>();
+		GamePlayManager.OnCreatedWordChecked += (result, word, dictionaryWord) => results.Add(result);
+		session.Run("tap PlayButton", "drag تسپ", "drag سو", "wait 1");
 		Assert.Empty(Claimed());
-		session.Run("drag پوست");
+		session.Run("drag پوست", "wait 1");
 		Assert.Equal(new[] { 1, 2, 3, 4 }, Claimed().Select(c => (int)c.Position.x).OrderBy(x => x));
-		session.Run("drag پوست", "drag سوت", "wait 1");
+		session.Run("drag پوست", "drag سوپ", "drag سوپ", "drag سوت", "wait 2");
+		Assert.Equal(new[] { WordCheckResault.False, WordCheckResault.False, WordCheckResault.CorrectPuzzle, WordCheckResault.FindInPuzzle, WordCheckResault.CorrectBonus, WordCheckResault.FindInBonus, WordCheckResault.CorrectPuzzle }, results);
 		Assert.Equal(6, Claimed().Count);
 		Assert.Equal(1, Player.Instance.Coin);
 		Assert.Contains("\n    1\n", session.Screen);
 		// پست is left: its three cells carry the remain mark.
 		Assert.Equal(3, Lines(session.Screen, "؟"));
-	}
-
-	[Fact]
-	public void CheckedWordsGiveTheirResultsInOrderOfPrecedence()
-	{
-		using var session = new GameSession(At(5));
-		var results = new List<WordCheckResault>();
-		GamePlayManager.OnCreatedWordChecked += (result, word, dictionaryWord) => results.Add(result);
-		session.Run("tap PlayButton", "drag تسپ", "drag سو", "drag پوست", "drag پوست", "drag سوپ", "drag سوپ");
-		Assert.Equal(new[] { WordCheckResault.False, WordCheckResault.False, WordCheckResault.CorrectPuzzle, WordCheckResault.FindInPuzzle, WordCheckResault.CorrectBonus, WordCheckResault.FindInBonus }, results);
-		// A word whose cells are all claimed already counts as found, not as a fresh solve.
-		var sowt = GameManager.Instance.SelectedLevel.Words[1];
-		sowt.CellLetters.ForEach(GUICrossPuzzle.Instance.SolveACell);
-		session.Run("drag سوت");
-		Assert.Equal(WordCheckResault.FindInPuzzle, results.Last());
-		Assert.Contains(sowt, GamePlayManager.Instance.SolvedWords);
 		Assert.Equal(new List<string> { "سوپ" }, GamePlayManager.Instance.AvailableBonusWords);
+
+		// A word whose cells are all claimed already counts as found, not as a fresh solve.
+		var past = GameManager.Instance.SelectedLevel.Words[2];
+		past.CellLetters.ForEach(GUICrossPuzzle.Instance.SolveACell);
+		session.Run("drag پست");
+		Assert.Equal(WordCheckResault.FindInPuzzle, results.Last());
+		Assert.Contains(past, GamePlayManager.Instance.SolvedWords);
 	}
 
 	[Fact]
 	public void ReenteringTheLetterBeforeTheLastUndoesItAndItsLine()
 	{
-		using var session = new GameSession(At(5));
+		using var session = new GameSession(GameSession.At(5));
 		session.Run("tap PlayButton");
 		var wheel = Wheel();
 		GUILetter Letter(string l) => wheel.First(x => x.Letter.ToString() == l);
@@ -113,13 +91,14 @@ public class PlayTests
 	[Fact]
 	public void ABonusWordIsCountedListedAndRefusedTwice()
 	{
-		using var session = new GameSession(At(5));
-		session.Run("tap PlayButton", "drag سوپ");
+		using var session = new GameSession(GameSession.At(5));
+		session.Run("tap PlayButton", "drag سوپ", "wait 1");
 		Assert.Contains("[StarButton] 1", session.Screen);
 		session.Run("tap StarButton");
 		Assert.Equal(1, Lines(session.Screen, "سوپ"));
 		session.Run("tap BonusCloseButton");
-		Assert.Contains("این کلمه قبلا اضافه شده", Quick(session, "drag سوپ"));
+		session.Run("drag سوپ");
+		Assert.Contains("این کلمه قبلا اضافه شده", session.Screen);
 		Assert.Contains("[StarButton] 1", session.Screen);
 		Assert.Empty(Claimed());
 	}
@@ -127,8 +106,9 @@ public class PlayTests
 	[Fact]
 	public void FinishingALevelPaysTheStarsAndOpensTheNextOne()
 	{
-		using var session = new GameSession(At(5));
-		session.Run("tap PlayButton", "drag پوست", "drag سوت", "drag سوپ", "drag پست", "wait 5");
+		using var session = new GameSession(GameSession.At(5));
+		session.Run("tap PlayButton", "drag سوپ");
+		session.Solve();
 		var screen = session.Screen;
 		Assert.Contains("مرحله 5 تمام شد", screen);
 		Assert.Contains("5/20", screen);
@@ -144,8 +124,9 @@ public class PlayTests
 	[Fact]
 	public void TheStagesLastLevelClaimsItsGiftBeforeTheNextLevel()
 	{
-		using var session = new GameSession(At(20));
-		session.Run("tap PlayButton", "drag نسیم", "drag سیم", "drag نیم", "wait 8");
+		using var session = new GameSession(GameSession.At(20));
+		session.Run("tap PlayButton");
+		session.Solve();
 		Assert.Contains("هدیه پایان بخش", session.Screen);
 		Assert.Contains("[NextLevelButton] دریافت", session.Screen);
 		session.Run("tap NextLevelButton");
@@ -156,21 +137,35 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void TheGamesLastLevelFinishedSaysNoLevelIsLeft()
+	{
+		using var session = new GameSession(GameSession.At(1460));
+		session.Run("tap PlayButton");
+		session.Solve();
+		session.Run("tap NextLevelButton");
+		Assert.Contains("شما به آخرین مرحله بازی رسیده اید", session.Screen);
+	}
+
+	[Fact]
 	public void ShuffleMovesTheWheelLettersToOtherPlaces()
 	{
-		using var session = new GameSession(At(5));
+		using var session = new GameSession(GameSession.At(5));
 		session.Run("tap PlayButton");
-		var before = Wheel().ToDictionary(l => l, l => l.transform.localPosition);
-		session.Run("tap ShuffleButton");
-		var after = Wheel().ToDictionary(l => l, l => l.transform.localPosition);
-		Assert.Equal(before.Values.OrderBy(p => p.x).ThenBy(p => p.y), after.Values.OrderBy(p => p.x).ThenBy(p => p.y));
-		Assert.Contains(after, x => x.Value != before[x.Key]);
+		var orders = new List<string> { WheelOnScreen(session) };
+		for (int i = 0; i < 2; i++)
+		{
+			session.Run("tap ShuffleButton");
+			orders.Add(WheelOnScreen(session));
+			Assert.NotEqual(orders[i], orders[i + 1]);
+			Assert.Equal(orders[0].OrderBy(c => c), orders[i + 1].OrderBy(c => c));
+		}
+		Assert.Equal(4, orders[0].Length);
 	}
 
 	[Fact]
 	public void TheMenuShowsDayOrNightSceneryAndPlayTheStagesWhichShakes()
 	{
-		using var session = new GameSession(At(5));
+		using var session = new GameSession(GameSession.At(5));
 		bool night = DateTime.Now.Hour > 17 || DateTime.Now.Hour < 6;
 		Assert.Contains(night ? "ستارگان" : "خورشید", session.Screen);
 		BackGroundManager.Instance.ChangeDayTime(false);
@@ -183,24 +178,26 @@ public class PlayTests
 		Assert.Contains("منظره جنگل", session.Screen);
 		Assert.DoesNotContain("ستارگان", session.Screen);
 		Assert.False(Shaken());
-		Assert.True(Hyped(Quick(session, "drag پوست")));
+		session.Run("drag پوست");
+		Assert.True(Hyped(session.Screen));
 		Assert.True(Shaken());
 	}
 
 	[Fact]
 	public void AHypeComesForACoinWordOrAfterHalfAMinuteNotForAShortWord()
 	{
-		using (var session = new GameSession(At(10)))
+		using (var session = new GameSession(GameSession.At(10)))
 		{
 			session.Run("tap PlayButton");
-			Assert.False(Hyped(Quick(session, "drag سمت")));
-			session.Run("wait 1");
-			Assert.True(Hyped(Quick(session, "drag مست")));
+			session.Run("drag سمت");
+			Assert.False(Hyped(session.Screen));
+			session.Run("wait 1", "drag مست");
+			Assert.True(Hyped(session.Screen));
 		}
-		using (var session = new GameSession(At(10)))
+		using (var session = new GameSession(GameSession.At(10)))
 		{
-			session.Run("tap PlayButton", "wait 31");
-			Assert.True(Hyped(Quick(session, "drag سمت")));
+			session.Run("tap PlayButton", "wait 31", "drag سمت");
+			Assert.True(Hyped(session.Screen));
 		}
 	}
 }

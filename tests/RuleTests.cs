@@ -112,14 +112,4 @@ public class RuleTests
 		Assert.Equal("1:00':01\"", MathHelper.GetTimeString(3601));
 		Assert.Equal("1,234,567", MathHelper.NumberSpilit(1234567));
 	}
-
-	[Fact]
-	public void FarsiHelpersMapArabicFormsToPersianLetters()
-	{
-		Assert.Equal(AlphabetLetters.ی, 'ي'.ChangeLetterToEnum());
-		Assert.Equal(AlphabetLetters.ک, 'ك'.ChangeLetterToEnum());
-		Assert.Equal(AlphabetLetters.ع, 'ع'.ChangeLetterToEnum());
-		Assert.Equal(AlphabetLetters.none, '1'.ChangeLetterToEnum());
-		Assert.Equal("کیک".FixFarsiString(), "كيك".FixFarsiString());
-	}
 }

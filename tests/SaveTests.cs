@@ -15,9 +15,10 @@ public class SaveTests
 	{
 		string saved;
 		UnityEngine.Vector2 hinted;
-		using (var first = new GameSession(PlayTests.At(10, "int\tHint\t2", "int\tcoin\t30")))
+		using (var first = new GameSession(GameSession.At(10, "int\tHint\t2", "int\tcoin\t30")))
 		{
-			first.Run("tap PlayButton", "drag ماست", "drag مات", "tap HintButton", "wait 10");
+			// Quit right after the hint lands, before any timed save; مست's coin is paid first, so the hint lands on no coin.
+			first.Run("tap PlayButton", "drag مست", "drag مات", "wait 1", "tap HintButton", "wait 1");
 			hinted = PlayTests.Cells(c => c.Hinted).Single().Position;
 			first.Run("quit");
 			saved = first.Saved;
@@ -29,7 +30,7 @@ public class SaveTests
 			var screen = second.Screen;
 			Assert.Contains("[StarButton] 1", screen);
 			Assert.Contains("[HintButton] 1", screen);
-			Assert.Equal(4, PlayTests.Cells(c => c.CurrentLetterState == LetterState.Claim).Count);
+			Assert.Equal(3, PlayTests.Cells(c => c.CurrentLetterState == LetterState.Claim).Count);
 			Assert.Equal(hinted, PlayTests.Cells(c => c.Hinted).Single().Position);
 			Assert.Equal(Player.Instance.Coin, int.Parse(Lines(saved).Single(l => l.StartsWith("int\tcoin\t")).Split('\t')[2]));
 			second.Run("tap StarButton");
@@ -45,13 +46,13 @@ public class SaveTests
 	public void ARecordOfAnotherLevelOrOutOfRangeIsNotRestored()
 	{
 		var record = new[] { "int\tsolvedCount\t1", "int\tsolve0\t0", "int\tbonusCount\t1", "string\tbonus0\tمات", "int\thintCount\t1", "int\thint0\t1" };
-		using (var session = new GameSession(PlayTests.At(10, record).Select(l => l == "int\tlast\t10" ? "int\tlast\t9" : l).ToArray()))
+		using (var session = new GameSession(GameSession.At(10, record).Select(l => l == "int\tlast\t10" ? "int\tlast\t9" : l).ToArray()))
 		{
 			session.Run("tap PlayButton");
 			Assert.Empty(PlayTests.Cells(c => c.CurrentLetterState == LetterState.Claim || c.Hinted));
 			Assert.Empty(GamePlayManager.Instance.AvailableBonusWords);
 		}
-		using (var session = new GameSession(PlayTests.At(10, "int\tsolvedCount\t1", "int\tsolve0\t3", "int\tcoin\t-40")))
+		using (var session = new GameSession(GameSession.At(10, "int\tsolvedCount\t1", "int\tsolve0\t3", "int\tcoin\t-40")))
 		{
 			session.Run("tap PlayButton");
 			Assert.Empty(GamePlayManager.Instance.SolvedWords);

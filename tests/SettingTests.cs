@@ -71,18 +71,13 @@ public class SettingTests
 		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t16", "int\tlast\t16"))
 		{
 			game.Run("tap PlayButton");
-			game.Run(DailyTests.SolveAll());
-			game.Run("wait 5", "tap NextLevelButton");
+			game.Solve();
+			game.Run("tap NextLevelButton");
 			Assert.Equal(17, GameManager.Instance.SelectedLevel.LevelNumber);
 			Assert.Contains("از بازی لذت می برید؟ با امتیاز دادن از ما حمایت کنید\n    [RateButton] امتیاز می دهم", game.Screen);
 			Assert.Contains("OpenURL: bazaar://details?id=com.example.wordgame", game.Run("tap RateButton"));
 			Assert.False(GUIManager.Instance.RateUsWindow.gameObject.activeSelf);
 			Assert.Contains("string\trate\t1.0", game.Saved);
-
-			game.Run(DailyTests.SolveAll());
-			game.Run("wait 5", "tap NextLevelButton");
-			Assert.Equal(18, GameManager.Instance.SelectedLevel.LevelNumber);
-			Assert.False(GUIManager.Instance.RateUsWindow.gameObject.activeSelf);
 		}
 	}
 

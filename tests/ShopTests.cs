@@ -4,8 +4,6 @@ using Xunit;
 
 public class ShopTests
 {
-	static readonly string[] Menu = { "int\tplay\t2", "int\tunlock\t5", "int\tlast\t5", "int\tcoin\t100" };
-
 	/// <summary>The market chosen again, as IAPManager.Init chooses it from MarketManager.</summary>
 	static void UseMyket(GameSession game)
 	{
@@ -17,7 +15,7 @@ public class ShopTests
 	[Fact]
 	public void UnpaidBuyFailsRestoreFindsNothingAndAPaidBuyGrantsCoins()
 	{
-		using (var game = new GameSession(Menu))
+		using (var game = new GameSession(GameSession.At(5, "int\tcoin\t100")))
 		{
 			game.Run("tap ShopButton");
 			var screen = game.Screen;
@@ -46,7 +44,7 @@ public class ShopTests
 	[Fact]
 	public void MyketGrantsPaidPacksAndNoAdsAfterARestoreAndNothingWhenNotAvailable()
 	{
-		using (var game = new GameSession(Menu))
+		using (var game = new GameSession(GameSession.At(5, "int\tcoin\t100")))
 		{
 			UseMyket(game);
 			game.Run("tap ShopButton", "tap بسته کمکی 15000 تومان");
@@ -80,19 +78,13 @@ public class ShopTests
 	[Fact]
 	public void TheNoAdsOfferTakesTheFifthAdOnceAndGoesToBilling()
 	{
-		string[][] levels =
-		{
-			new[] { "پارک", "کار", "پاک" }, new[] { "زمان", "نماز", "نام" }, new[] { "شمال", "شام", "مال" },
-			new[] { "راست", "ترس", "تار" }, new[] { "سرود", "سرد", "درس" }, new[] { "نشان", "نان", "شنا" }
-		};
-		using (var game = new GameSession("int\tplay\t2", "int\tunlock\t31", "int\tlast\t31", "int\tHintTut\t1", "int\tBullsEyeTut\t1"))
+		using (var game = new GameSession(GameSession.At(31, "int\tBullsEyeTut\t1")))
 		{
 			game.Run("tap PlayButton");
 			var ads = 0;
-			for (int i = 0; i < levels.Length; i++)
+			for (int i = 0; i < 6; i++)
 			{
-				game.Run(levels[i].Select(x => "drag " + x).ToArray());
-				var output = game.Run("wait 5", "tap NextLevelButton");
+				var output = game.Solve() + game.Run("tap NextLevelButton");
 				ads += output.Split("TapsellPlus: ad YOUR_INTERSTITIAL_ZONE_ID shown").Length - 1;
 				Assert.Equal(i == 4, game.Screen.Contains("[BuyNoAdsButton] خرید"));
 				if (i == 4)

@@ -53,7 +53,14 @@ public sealed class GameSession : TempPrefs
 		StartOutput = GameRunner.Start();
 	}
 
+	/// <summary>A later start at that level, the tutorials that would cover it already seen.</summary>
+	public static string[] At(int level, params string[] more) =>
+		new[] { "int\tplay\t2", "int\tunlock\t" + level, "int\tlast\t" + level, "int\tBonusWordsTut\t1", "int\tHintTut\t1" }.Concat(more).ToArray();
+
 	public string Run(params string[] commands) => string.Concat(commands.Select(GameRunner.Run));
+
+	/// <summary>Drags every word of the level in play and waits for the end panel.</summary>
+	public string Solve() => Run(GameManager.Instance.SelectedLevel.Words.Select(x => "drag " + x.ToText()).Append("wait 10").ToArray());
 
 	public string Screen => GameRunner.Screen();
 

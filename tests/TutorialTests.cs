@@ -68,7 +68,7 @@ public class TutorialTests
 		{
 			game.Run("tap PlayButton");
 			Assert.DoesNotContain("HintTutorialButton", game.Screen);
-			game.Run("drag بام");
+			game.Run("drag بام", "wait 1");
 			Assert.Contains(text, game.Screen);
 			game.Run("tap BonusWordTutorialButton");
 			Assert.Contains("[BonusCloseButton]", game.Screen);
