@@ -57,8 +57,6 @@ public static class Content
 	public class Puzzle
 	{
 		public List<Placed> Words = new List<Placed>();
-		/// <summary>Dictionary words of three letters or more spelt from the letters but not in the grid.</summary>
-		public List<string> Bonus = new List<string>();
 	}
 
 	static List<string> mWords;
@@ -131,8 +129,8 @@ public static class Content
 
 	/// <summary>
 	/// Places the first word, then each next word where it crosses a placed word on a shared letter
-	/// without touching the others, up to most words in 14x14; words that find no place become bonus
-	/// words.
+	/// without touching the others, up to most words in 14x14; words that find no place stay bonus
+	/// words in the dictionary.
 	/// </summary>
 	public static Puzzle Generate(List<string> words, int most)
 	{
@@ -143,9 +141,8 @@ public static class Content
 		Put(puzzle, grid, across, down, words[0], 0, 0, false);
 		foreach (var word in words.Skip(1))
 		{
-			if (puzzle.Words.Count < most && TryPlace(puzzle, grid, across, down, word))
-				continue;
-			puzzle.Bonus.Add(word);
+			if (puzzle.Words.Count < most)
+				TryPlace(puzzle, grid, across, down, word);
 		}
 		int minX = grid.Keys.Min(p => p.x), minY = grid.Keys.Min(p => p.y);
 		foreach (var placed in puzzle.Words)

@@ -24,8 +24,9 @@ public class EventGame
     public int StartTime;
     public int EndTime;
     public List<EventLevel> EventLevels = new List<EventLevel>();
+    private State mCurrentState = State.Nothing;
 
-    public State CurrentState { get; private set; } = State.Nothing;
+    public State CurrentState => mCurrentState;
 
     public ChallengThemeAndBg Theme
     {
@@ -85,15 +86,15 @@ public class EventGame
 
         if (now < start)
         {
-            CurrentState = (start - now).TotalDays <= daysBefore ? State.StartSoon : State.Nothing;
+            mCurrentState = (start - now).TotalDays <= daysBefore ? State.StartSoon : State.Nothing;
         }
         else if (now < end)
         {
-            CurrentState = State.InProgress;
+            mCurrentState = State.InProgress;
         }
         else
         {
-            CurrentState = (now - end).TotalDays <= daysAfter ? State.EndSoon : State.Nothing;
+            mCurrentState = (now - end).TotalDays <= daysAfter ? State.EndSoon : State.Nothing;
         }
     }
 }

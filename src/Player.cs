@@ -131,7 +131,7 @@ public class Player : DataClient
         // Unlock level only rises; replaying an older level keeps the higher one.
         UnlockedLevel = UnlockedLevel <= num ? num : UnlockedLevel;
 
-        OnLevelUnlocked?.Invoke(UnlockedLevel);
+        OnLevelUnlocked?.Invoke(num);
         DataStore.Instance.SaveDatas();
     }
 

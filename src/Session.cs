@@ -4,16 +4,16 @@
 [System.Serializable]
 public class Session
 {
-	public Stage[] Stages;
-	private int mNumber;
+    public Stage[] Stages;
+    private int mNumber;
 
-	/// <summary>
-	/// 1-based, like the stage numbers: index 0 gives session 1.
-	/// </summary>
-	public int Number => mNumber;
+    /// <summary>
+    /// 1-based, like the stage numbers: index 0 gives session 1.
+    /// </summary>
+    public int Number => mNumber;
 
-	public void SetData(int index)
-	{
-		mNumber = index + 1;
-	}
+    public void SetData(int index)
+    {
+        mNumber = index + 1;
+    }
 }

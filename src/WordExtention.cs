@@ -31,7 +31,7 @@ public static class WordExtention
 	}
 
 	/// <summary>
-	/// Arabic forms of ی ک ه ا and و become the Persian letters the wheel and the dictionary use.
+	/// Arabic forms of ی ک ه and ا become the Persian letters the wheel and the dictionary use.
 	/// </summary>
 	public static char FixCharForDictonry(this char letter)
 	{
@@ -39,7 +39,6 @@ public static class WordExtention
 		{
 			case 'ي':
 			case 'ى':
-			case 'ئ':
 				return 'ی';
 			case 'ك':
 				return 'ک';
@@ -50,8 +49,6 @@ public static class WordExtention
 			case 'أ':
 			case 'إ':
 				return 'ا';
-			case 'ؤ':
-				return 'و';
 			default:
 				return letter;
 		}

@@ -105,16 +105,6 @@ namespace BazaarPlugin
         {
             if (!mInstance)
             {
-                billingSupportedEvent = null;
-                billingNotSupportedEvent = null;
-                purchaseSucceededEvent = null;
-                purchaseFailedEvent = null;
-                consumePurchaseSucceededEvent = null;
-                consumePurchaseFailedEvent = null;
-                querySkuDetailsSucceededEvent = null;
-                querySkuDetailsFailedEvent = null;
-                queryInventorySucceededEvent = null;
-                queryInventoryFailedEvent = null;
                 mInstance = new GameObject("IABEventManager").AddComponent<IABEventManager>();
                 DontDestroyOnLoad(mInstance.gameObject);
             }

@@ -61,13 +61,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs frames until that much simulated (unscaled) time has passed.</summary>
-		public static void RunSeconds(float seconds)
-		{
-			for (double end = Engine.UnscaledNow + seconds - 1e-6; Engine.UnscaledNow < end;)
-				RunFrame();
-		}
-
 		/// <summary>A prefab root: objects set under it are templates (no calls, in no scene) that Instantiate copies.</summary>
 		public static GameObject NewPrefab(string name) => new GameObject(name) { mPrefabRoot = true, mScene = null };
 

@@ -26,11 +26,7 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, false, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, position, rotation);
 
 		public static void Destroy(Object obj, float t = 0f)
 		{
@@ -38,7 +34,6 @@ namespace UnityEngine
 				Engine.PendingDestroys.Add((obj, Engine.Now + t));
 		}
 
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -102,7 +97,7 @@ namespace UnityEngine
 		public bool activeSelf => mActiveSelf;
 		public bool activeInHierarchy => !mDestroyed && mActiveSelf && (transform.mParent == null || transform.mParent.gameObject.activeInHierarchy);
 		public Scene scene => new Scene(Root.mScene);
-		internal GameObject Root => transform.root.gameObject;
+		internal GameObject Root { get { Transform t = transform; while (t.mParent != null) t = t.mParent; return t.gameObject; } }
 		internal bool IsTemplate => Root.mPrefabRoot;
 		internal bool IsLive => !mDestroyed && !Root.mPrefabRoot;
 
@@ -180,7 +175,6 @@ namespace UnityEngine
 			set { if (mEnabled == value) return; mEnabled = value; Engine.RefreshComponent(this); }
 		}
 
-		public bool isActiveAndEnabled => mEnabled && mGameObject != null && mGameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour

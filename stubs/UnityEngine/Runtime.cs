@@ -16,7 +16,6 @@ namespace UnityEngine.SceneManagement
 		readonly SceneRecord mRecord;
 		internal Scene(SceneRecord record) { mRecord = record; }
 		public string name => mRecord?.name;
-		public bool isLoaded => mRecord != null && !mRecord.building;
 	}
 
 	public static class SceneManager
@@ -140,9 +139,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledTime => (float)Engine.UnscaledNow;
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup => (float)Engine.UnscaledNow;
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount => Engine.Frame;
 	}
 
 	public static class Random

@@ -16,7 +16,6 @@ namespace UnityEngine
 		Vector3 mLocalScale = Vector3.one;
 
 		public Transform parent { get => mParent; set => SetParent(value); }
-		public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
 		public int childCount => mChildren.Count;
 		public Transform GetChild(int index) => mChildren[index];
 		public IEnumerator GetEnumerator() => new List<Transform>(mChildren).GetEnumerator();
@@ -63,7 +62,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => mLocalPosition; set => mLocalPosition = value; }
 		public Quaternion localRotation { get => mLocalRotation; set => mLocalRotation = value; }
 		public Vector3 localScale { get => mLocalScale; set => mLocalScale = value; }
-		public Vector3 localEulerAngles { get => mLocalRotation.eulerAngles; set => mLocalRotation = Quaternion.Euler(value); }
 
 		public Vector3 position
 		{
