@@ -26,14 +26,13 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
 
 		public static void Destroy(Object obj, float t = 0f)
 		{
 			if (!IsNull(obj))
 				Engine.PendingDestroys.Add((obj, Engine.Now + t));
 		}
-
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -174,7 +173,6 @@ namespace UnityEngine
 			get => mEnabled;
 			set { if (mEnabled == value) return; mEnabled = value; Engine.RefreshComponent(this); }
 		}
-
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -195,7 +193,7 @@ namespace UnityEngine
 	/// <summary>What Instantiate does: copies a hierarchy and the serialized fields of its components.</summary>
 	static class Cloner
 	{
-		public static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		public static Object Clone(Object original, Transform parent)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
@@ -212,12 +210,7 @@ namespace UnityEngine
 					CopyFields(from.mComponents[i], to.mComponents[i], map, true);
 			root.name = source.name + "(Clone)";
 			if (parent != null)
-				root.transform.SetParentSilently(parent, worldStays);
-			if (position.HasValue)
-			{
-				root.transform.position = position.Value;
-				root.transform.rotation = rotation.Value;
-			}
+				root.transform.SetParentSilently(parent, false);
 			foreach (var (_, go) in made)
 				Engine.Refresh(go, false);
 			return (Object)map[original];

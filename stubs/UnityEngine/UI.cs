@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		internal readonly List<Delegate> mCalls = new List<Delegate>();
 
-
 		// A copy for Instantiate: listeners on objects inside the copied hierarchy move to their copies.
 		internal UnityEventBase CloneFor(IDictionary<object, object> map)
 		{
