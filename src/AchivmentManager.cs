@@ -179,12 +179,12 @@ public class AchivmentManager :DataClient {
 	{
 		foreach (var item in Achivments) {
             // Keys are the enum member name plus P01 to P03, so renaming a member loses its saved
-            // progress. The count is set before the claim flags are read, so Change's available
-            // check sees the claim state held before loading.
-            item.Change((int)DataStore.Load(item.Type.ToString(), 0));
+            // progress. The claim flags are read before the count, so Change's available check
+            // sees the loaded claims.
 			item.FirstPhase.ChangeClaim ((bool)DataStore.Load (item.Type+"P01", false)); 
 			item.SecondPhase.ChangeClaim ((bool)DataStore.Load (item.Type+"P02", false)); 
 			item.ThirdPhase.ChangeClaim ((bool)DataStore.Load (item.Type+"P03", false)); 
+            item.Change((int)DataStore.Load(item.Type.ToString(), 0));
 		}
 		return true;
 	}

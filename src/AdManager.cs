@@ -74,16 +74,15 @@ public class AdManager : MonoBehaviour
         mLastVideoType = type;
 
 
-        // Off the editor, the first provider in ProviderOrder that has any cached video is shown,
-        // whatever zone that cached entry was loaded for; the zone check above only proves some
-        // provider holds this zone.
+        // Off the editor, the first provider in ProviderOrder that has a cached video of this zone
+        // shows it.
         if (!Application.isEditor)
         {
             foreach (var provider in AdManagerExtentions.ProviderOrder)
             {
-                if (mAvailableVideoAds.Exists(x => x.Provider == provider))
+                if (mAvailableVideoAds.Exists(x => x.Provider == provider && x.ZoneType == type))
                 {
-                    var item = mAvailableVideoAds.First(x => x.Provider == provider);
+                    var item = mAvailableVideoAds.First(x => x.Provider == provider && x.ZoneType == type);
                     // The cached entry is consumed before showing, so a video that fails to play
                     // must be requested again through PrepareAdd.
                     mAvailableVideoAds.Remove(item);

@@ -92,8 +92,8 @@ public static class AdManagerExtentions
     {
         foreach (var item in ProviderOrder)
         {
-            if (item == nextProvider) return true;
             if (item == currentProvider) return false;
+            if (item == nextProvider) return true;
         }
 
         return false;

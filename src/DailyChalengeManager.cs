@@ -81,6 +81,11 @@ public class DailyChalengeManager : DataClient
         GameManager.OnGameStarted += OnGameStarted;
     }
 
+    private void OnDestroy()
+    {
+        GameManager.OnGameStarted -= OnGameStarted;
+    }
+
     private void OnGameStarted()
     {
         foreach (var level in Levels)

@@ -44,6 +44,9 @@ public class GUIBonusWindow : UIWindow
                 tmp.SetData(data[index]);
             }
         }
+        // Released items leave the list, so the pool alone hands them out again.
+        if (mAvailableBonus.Count > data.Count)
+            mAvailableBonus.RemoveRange(data.Count, mAvailableBonus.Count - data.Count);
 
         // Width grows by one cell for every 4 words. For example, 1 to 4 words give 1 column and 5
         // to 8 give 2. With 0 words, (0 - 1) / 4 truncates to 0, so the width stays at 1 column.

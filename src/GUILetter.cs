@@ -98,6 +98,7 @@ public class GUILetter : MonoBehaviour
 		public void Move(ShuffelLetter  shuffelLetter)
 		{
 					mShuffelLetter = shuffelLetter;
+					StopAllCoroutines();
 					StartCoroutine(Moveing());
 		} 
 

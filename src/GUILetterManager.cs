@@ -261,13 +261,12 @@ public class GUILetterManager : MonoBehaviour
 					
 					// Each letter is placed at the anchor's world position. The anchor then
 					// rotates by 360 divided by the count, so with six letters each step is 60°.
-					// Integer division truncates when 360 is not divisible by the count.
 					var pos = PositionObject.transform.position;
 						
 					mLetterButtons[i].transform.position = pos;
 					 mLettersLocalPoses.Add(mLetterButtons[i].transform.localPosition);
 					mLetterButtons[i].SetLetter(data.Letters[i]);
-					RotateObject.transform.Rotate(new Vector3(0 , 0, 1) , 360 / data.Letters.Count) ;
+					RotateObject.transform.Rotate(new Vector3(0 , 0, 1) , 360f / data.Letters.Count) ;
 				} 
 				SetLetterAndCircleColor(GameManager.Instance.SelectedTheme);
 			}

@@ -211,6 +211,12 @@ public class GUIManager : MonoBehaviour
 				AdManager.ShowStandardBanner(AdZoneType.StandardBanner , BannerType.BANNER_320x50);
 	}
 
+	private void OnDestroy()
+	{
+		GamePlayManager.OnGameStateChanged -= OnGameStateChanged;
+		Player.OnCoinChanged -= OnCoinChanged;
+	}
+
 	private void OnGameStateChanged(StateOfGame stateOfGame)
 	{
 		switch(stateOfGame)

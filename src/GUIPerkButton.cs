@@ -22,13 +22,21 @@ public class GUIPerkButton : UIButton
   private void Start()
   {
 	  GamePlayManager.OnCreatedWordChecked += OnCreatedWordChecked;
-	 // These lambda subscriptions are never removed, so they keep this button referenced after it
-	 // is destroyed.
-	 PerkManager.OnPerkActived += (Perk perk) => {Refresh(); };
-	  PerkManager.OnPerkDeActived += (Perk perk) => {Refresh()  ;};
-	  PerkManager.OnPerkCharged += (Perk perk) => {Refresh()  ;};
+	 PerkManager.OnPerkActived += OnPerkChanged;
+	  PerkManager.OnPerkDeActived += OnPerkChanged;
+	  PerkManager.OnPerkCharged += OnPerkChanged;
 	   SetEanble();
   }
+
+  private void OnDestroy()
+  {
+	  GamePlayManager.OnCreatedWordChecked -= OnCreatedWordChecked;
+	  PerkManager.OnPerkActived -= OnPerkChanged;
+	  PerkManager.OnPerkDeActived -= OnPerkChanged;
+	  PerkManager.OnPerkCharged -= OnPerkChanged;
+  }
+
+  void OnPerkChanged(Perk perk) {Refresh();}
 
   void OnCreatedWordChecked(WordCheckResault checkResult, Word word, string dictonryWord )
   { 

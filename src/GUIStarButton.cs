@@ -17,11 +17,22 @@ public class GUIStarButton : UIButton
 	{   
 
 		mAnimator = GetComponentInChildren<Animator>();
-		GamePlayManager.OnBonusWordChanged += (List<string> word) =>{Change(GamePlayManager.Instance.AvailableBonusWords.Count);};
-		GamePlayManager.OnGameStateChanged += (StateOfGame stateOfGame)  =>{Change(GamePlayManager.Instance.AvailableBonusWords.Count);};
+		GamePlayManager.OnBonusWordChanged += OnBonusWordChanged;
+		GamePlayManager.OnGameStateChanged += OnGameStateChanged;
 		Change(GamePlayManager.Instance.AvailableBonusWords.Count);
 		GamePlayManager.OnCreatedWordChecked += OnCreatedWordChecked;
 	}
+
+	private void OnDestroy()
+	{
+		GamePlayManager.OnBonusWordChanged -= OnBonusWordChanged;
+		GamePlayManager.OnGameStateChanged -= OnGameStateChanged;
+		GamePlayManager.OnCreatedWordChecked -= OnCreatedWordChecked;
+	}
+
+	void OnBonusWordChanged(List<string> word) {Change(GamePlayManager.Instance.AvailableBonusWords.Count);}
+
+	void OnGameStateChanged(StateOfGame stateOfGame) {Change(GamePlayManager.Instance.AvailableBonusWords.Count);}
 
 	void OnCreatedWordChecked(WordCheckResault checkResult, Word word, string dicWord) 
 	{

@@ -20,6 +20,10 @@ public class LevelManager : MonoBehaviour
         }
         GameManager.OnGameStarted += OnGameStarted;
     }
+    void OnDestroy()
+    {
+        GameManager.OnGameStarted -= OnGameStarted;
+    }
     void OnGameStarted()
     {
         LoadLevel(Player.Instance.LastSelectedLevel.Number);

@@ -29,6 +29,7 @@ public class Loading : MonoBehaviour
         mCanvasGroup.blocksRaycasts = true;
         // Persian labels: connecting versus loading.
         LoadingText.text = type == LoadingType.Connecting ? "دريافت اطلاعات" : "بارگذاري";
+        StopAllCoroutines();
         StartCoroutine(Showing(operation));
     }
 

@@ -15,9 +15,9 @@ public class MovingBGObjects : MonoBehaviour
     void Update()
     {
         transform.Translate(Vector3.left * Time.deltaTime * mSpeed);
-        // Multiplying by its own sign gives the absolute value, so the threshold is always
-        // positive.
-        if (transform.position.x < MinAndMaxX*Mathf.Sign(MinAndMaxX))
+        // Multiplying by its own sign gives the absolute value, so the threshold is always the
+        // left edge, whatever the sign of MinAndMaxX.
+        if (transform.position.x < -MinAndMaxX*Mathf.Sign(MinAndMaxX))
         {
             ReauestForReset();
         }

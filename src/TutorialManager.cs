@@ -39,6 +39,11 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        GamePlayManager.OnBonusWordChanged -= OnBonusWordChanged;
+    }
+
     /// <summary>
     /// An empty list does nothing; the tutorial starts from the first bonus word.
     /// </summary>

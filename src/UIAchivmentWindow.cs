@@ -48,6 +48,11 @@ public class UIAchivmentWindow : UIWindow
 		AchivmentManager.OnAchivementClaimed += OnAchivementClaimed;
 	}
 
+	private void OnDestroy()
+	{
+		AchivmentManager.OnAchivementClaimed -= OnAchivementClaimed;
+	}
+
 	private void OnAchivementClaimed(Achivment achivment, AchivmentPhase phase)
 	{
 		Refresh();
@@ -79,8 +84,8 @@ public class UIAchivmentWindow : UIWindow
 		order = order.OrderBy(x => x.Progress).ToList();
 		order = order.OrderBy(x => !x.IsCompleted()).ToList();
 
-		// Walks backwards and re-parents each card, which moves it to the end of the siblings and
-		// rebuilds the layout order.
+		// Walks backwards and re-parents each card, which moves it to the end of the siblings, so
+		// the cards show the order reversed: the most advanced (a claimable one first), completed last.
 		for (int i = order.Count - 1; i >= 0; i--)
 		{
 			var achivment = mItems.First(x => x.Achivment.Type == order[i].Type);

@@ -44,6 +44,12 @@ public class UIBigReward : MonoBehaviour
 		mInitialized = true;
 	}
 
+	private void OnDestroy()
+	{
+		ShopManager.OnIAPClaimed -= OnIAPClaimed;
+		AchivmentManager.OnAchivementClaimed -= OnAchivementClaimed;
+	}
+
 	private void OnAchivementClaimed(Achivment achivment, AchivmentPhase phase)
 	{
 		ShowReward(phase.Reward, RewardType.Coin);

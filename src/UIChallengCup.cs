@@ -69,7 +69,7 @@ public class UIChallengCup : MonoBehaviour
 		CupFill.fillAmount = (mLast + 1) / mMax;
 		yield return new WaitForSeconds(0.2f);
 		SoundManager.Instance.PlayProgressNumberChange();
-		ProgressText.Change(mLast >= mMax ? "تمام شد" : ((mLast + 1) + "/" + mMax), true);
+		ProgressText.Change(mLast + 1 >= mMax ? "تمام شد" : ((mLast + 1) + "/" + mMax), true);
 		yield return new WaitForSeconds(1f);
 		mEndLevel.ShowButton(false);
 	}

@@ -39,9 +39,9 @@ public class UICounter : MonoBehaviour
 	void Count(int amount)
 	{
 		mLastNumber = amount;
-		if (!mCounting) StartCoroutine(Counting());
-
 		mAmountPerCount = (int)Mathf.Sign(mLastNumber - mCurrentNumber) * Mathf.Max(1, (mLastNumber - mCurrentNumber) / 5);
+
+		if (!mCounting) StartCoroutine(Counting());
 	}
 
 	IEnumerator Counting()

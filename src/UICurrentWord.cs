@@ -31,6 +31,12 @@ public class UICurrentWord : MonoBehaviour
         GamePlayManager.OnCreatedWordChecked += OnCreatedWordChecked;
         mIsInit = true;
     }
+
+    private void OnDestroy()
+    {
+        GamePlayManager.OnCreatedWordChanged -= SetWord;
+        GamePlayManager.OnCreatedWordChecked -= OnCreatedWordChecked;
+    }
     
     private void OnCreatedWordChecked(WordCheckResault checkResult,Word word, string dictonryWord)
     {

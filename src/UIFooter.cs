@@ -24,6 +24,13 @@ public class UIFooter : MonoBehaviour
         GUIManager.OnPanelChanged += OnPanelChanged;
     }
 
+    private void OnDestroy()
+    {
+        AdManager.OnNativeDeleted -= OnNativeDeleted;
+        AdManager.OnNativeAvailable -= OnNativeAvailable;
+        GUIManager.OnPanelChanged -= OnPanelChanged;
+    }
+
     private void OnNativeAvailable(NativeBannerInfo info)
     {
         // A new native ad is shown only on Home; changing panels rechecks it.

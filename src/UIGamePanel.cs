@@ -189,13 +189,19 @@ public class UIGamePanel : UIPanel
     }
 
     /// <summary>
-    /// The handlers are never removed in the shown code, so they are called even while the panel is
+    /// The handlers stay until the panel is destroyed, so they are called even while the panel is
     /// inactive.
     /// </summary>
     void Start()
     {
         AdManager.OnNativeAvailable += OnNativeAvailable;
         AdManager.OnNativeDeleted += OnNativeDeleted;
+    }
+
+    void OnDestroy()
+    {
+        AdManager.OnNativeAvailable -= OnNativeAvailable;
+        AdManager.OnNativeDeleted -= OnNativeDeleted;
     }
 
     private void OnNativeDeleted(NativeBannerInfo info)

@@ -115,6 +115,12 @@ public class UIHeader : MonoBehaviour
         AchivmentManager.OnAchimentAvailable += OnAchimentAvailable;
     }
 
+    private void OnDestroy()
+    {
+        GUIManager.OnPanelChanged -= ChangeHeader;
+        AchivmentManager.OnAchimentAvailable -= OnAchimentAvailable;
+    }
+
     private void OnAchimentAvailable(Achivment achivment)
     {
         AchivmentAlert.SetActive(true);

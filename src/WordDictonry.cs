@@ -38,7 +38,7 @@ public class WordDictonry : MonoBehaviour
         if (word.Length == 0)
             return false;
 
-        word.FixFarsiString();
+        word = word.FixFarsiString();
         if (subDictinries == null)
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
@@ -73,14 +73,14 @@ public class WordDictonry : MonoBehaviour
 
     /// <summary>
     /// Returns the dictionary's spelling of the first candidate that matches at every position, or
-    /// the input unchanged when nothing matches.
+    /// the input with its letter forms fixed when nothing matches.
     /// </summary>
     public string CheckSpell(string word)
     {
         if (word.Length == 0)
             return word;
 
-        word.FixFarsiString();
+        word = word.FixFarsiString();
         if (subDictinries == null)
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
@@ -121,7 +121,7 @@ public class WordDictonry : MonoBehaviour
             return;
         }
 
-        word = word.FixFarsiString();
+        word = CheckSpell(word);
         if (subDictinries == null)
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();

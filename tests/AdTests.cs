@@ -111,5 +111,11 @@ public class AdTests
 		TapsellPlusSDK.TapsellPlus.requestInterstitial("YOUR_FREE_COIN_ZONE_ID", zone => { }, error => { });
 		AdManager.ShowAdd(AdZoneType.FreeCoin, () => paid++, () => failed++);
 		Assert.Equal((2, 1), (paid, failed));
+
+		// TapsellPlus holds only an interstitial: the free coin video comes from Tapsell.
+		AdManager.PrepareAdd(AdZoneType.Interstitial);
+		AdManager.ShowAdd(AdZoneType.FreeCoin, () => paid++, () => failed++);
+		Assert.Contains("Tapsell: ad YOUR_FREE_COIN_ZONE_ID watched", game.Run(""));
+		Assert.Equal((3, 1), (paid, failed));
 	}
 }

@@ -101,6 +101,12 @@ public class PlayTests
 		Assert.Contains("این کلمه قبلا اضافه شده", session.Screen);
 		Assert.Contains("[StarButton] 1", session.Screen);
 		Assert.Empty(Claimed());
+
+		// Fewer bonus words on the next level, then more: the window lists each once.
+		session.Run("drag توپ", "tap StarButton", "tap BonusCloseButton");
+		session.Solve();
+		session.Run("tap NextLevelButton", "wait 2", "drag بام", "tap StarButton", "tap BonusCloseButton", "drag رام", "drag ابر", "wait 1", "tap StarButton");
+		Assert.All(new[] { "بام", "رام", "ابر" }, x => Assert.Equal(1, Lines(session.Screen, x)));
 	}
 
 	[Fact]
@@ -171,6 +177,14 @@ public class PlayTests
 		BackGroundManager.Instance.ChangeDayTime(false);
 		Assert.Contains("خورشید", session.Screen);
 		Assert.DoesNotContain("ستارگان", session.Screen);
+		// By day the bird flies left across the whole view before it comes back on the right.
+		var bird = session.Find<MovingBGObjects>().transform;
+		for (int i = 0; i < 30; i++)
+		{
+			float x = bird.position.x;
+			session.Run("wait 1");
+			Assert.True(bird.position.x < x);
+		}
 		BackGroundManager.Instance.ChangeDayTime(true);
 		Assert.Contains("ستارگان", session.Screen);
 		Assert.DoesNotContain("خورشید", session.Screen);
