@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J15 free coins video, J16 interstitial and banner ads, J17 native promotion, and the AdManager
+/// The free coins video, interstitial and banner ads, the native promotion, and the AdManager
 /// rules they rest on.
 /// </summary>
 public class AdTests

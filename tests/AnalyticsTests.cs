@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J21: the analytics stand-ins print what Analytics sends them.
+/// The analytics stand-ins print what Analytics sends them.
 /// </summary>
 public class AnalyticsTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J9 daily challenge and J11 daily gift.
+/// The daily challenge and the daily gift.
 /// </summary>
 public class DailyTests
 {

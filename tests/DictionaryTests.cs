@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The dictionary and word-line calls that no button makes (J24, J25).
+/// The dictionary and word-line calls that no button makes.
 /// </summary>
 public class DictionaryTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J10 events.
+/// Events.
 /// </summary>
 public class EventTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J8 stage and level menus with the header, J23 exit and cast window.
+/// The stage and level menus with the header, the exit and the cast window.
 /// </summary>
 public class MenuTests
 {

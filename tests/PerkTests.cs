@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J6: the hint, bullseye and firework buttons of the game panel.
+/// The hint, bullseye and firework buttons of the game panel.
 /// </summary>
 public class PerkTests
 {

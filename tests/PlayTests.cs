@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Playing a level from the menu: words, bonus words, finishing, shuffle, backgrounds and hype
-/// (J2-J5, J22). Level 5 is پوست, سوت (a coin on its ت), پست, with the bonus words سوپ and توپ;
+/// Playing a level from the menu: words, bonus words, finishing, shuffle, backgrounds and hype.
+/// Level 5 is پوست, سوت (a coin on its ت), پست, with the bonus words سوپ and توپ;
 /// level 10 is ماست, مست (coin), سمت; level 20, a stage's last, is نسیم, سیم, نیم.
 /// </summary>
 public class PlayTests
@@ -145,7 +145,7 @@ public class PlayTests
 	[Fact]
 	public void TheGamesLastLevelFinishedSaysNoLevelIsLeft()
 	{
-		using var session = new GameSession(GameSession.At(1460));
+		using var session = new GameSession(GameSession.At(LoginScene.LevelCount));
 		session.Run("tap PlayButton");
 		session.Solve();
 		session.Run("tap NextLevelButton");

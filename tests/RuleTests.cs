@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Rules the jobs rest on that need no scene.
+/// Game rules that need no scene.
 /// </summary>
 public class RuleTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Save and resume (J7): two starts over the same PlayerPrefs content. Level 10 is ماست, مست, سمت
+/// Save and resume: two starts over the same PlayerPrefs content. Level 10 is ماست, مست, سمت
 /// with the bonus words ستم and مات.
 /// </summary>
 public class SaveTests

@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 using Xunit;
 
 /// <summary>
-/// J18 settings and J19 rate us.
+/// Settings and rate us.
 /// </summary>
 public class SettingTests
 {

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// J20: the tutorials of level 1, the perk levels and the first bonus word.
+/// The tutorials of level 1, the perk levels and the first bonus word.
 /// </summary>
 public class TutorialTests
 {
