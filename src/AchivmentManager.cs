@@ -84,9 +84,9 @@ public class AchivmentManager :DataClient {
 
 	public void AchivmentClaim(Achivment achivment,AchivmentPhase phase)
 	{
-		var eevnt = OnAchivementClaimed;
-		if (eevnt != null)
-			eevnt(achivment,phase);
+		var handler = OnAchivementClaimed;
+		if (handler != null)
+			handler(achivment,phase);
 	}
 
 	void OnPerkActived (Perk perk)
@@ -107,9 +107,9 @@ public class AchivmentManager :DataClient {
 
 	public void AchivmentAvailable(Achivment achivment)
 	{
-		var eevnt = OnAchimentAvailable;
-		if (eevnt != null)
-			eevnt (achivment);
+		var handler = OnAchimentAvailable;
+		if (handler != null)
+			handler(achivment);
 	}
 
 	void GamePlayManager_OnCreatedWordChecked (WordCheckResault checkResult, Word word, string dictonryWord)

@@ -14,8 +14,8 @@ public class AdManager : MonoBehaviour
         mInstance = this;
     }
 
-    private static System.Action mRewardedSuccesedCallBack;
-    private static System.Action mRewardedFailedCallBack;
+    private static Action mRewardedSuccesedCallBack;
+    private static Action mRewardedFailedCallBack;
     private static float mElapesdTime = 0f;
 
     private static AdZoneType mLastVideoType;
@@ -38,8 +38,8 @@ public class AdManager : MonoBehaviour
     public delegate void NativeBannerAvailableCallBack(NativeBannerInfo info);
     public static event NativeBannerAvailableCallBack OnNativeAvailable;
 
-    public delegate void NNativeBannerClickedCallBack(NativeBannerInfo info);
-    public static event NNativeBannerClickedCallBack OnNativeDeleted;
+    public delegate void NativeBannerDeletedCallBack(NativeBannerInfo info);
+    public static event NativeBannerDeletedCallBack OnNativeDeleted;
 
     public delegate void NeedVideoCallBack(AdZoneType type);
     public static event NeedVideoCallBack onVideoNeeded;
@@ -59,7 +59,7 @@ public class AdManager : MonoBehaviour
 
 
     }
-    public static void ShowAdd(AdZoneType type, System.Action succesedCallback = null, System.Action failCallBack = null)
+    public static void ShowAdd(AdZoneType type, Action succesedCallback = null, Action failCallBack = null)
     {
 
         if (!AdVideoAvailable(type)) { return; }
@@ -178,21 +178,21 @@ public class AdManager : MonoBehaviour
         // Only active children are found; the Dummy provider is taken before the platform filter
         // so it stays usable in the editor and in RequestNativeBanner, and First throws if no
         // active Dummy child exists.
-        mAvailableProviders = GetComponentsInChildren<AdProviderControler>(false).ToList<AdProviderControler>();
+        mAvailableProviders = GetComponentsInChildren<AdProviderControler>(false).ToList();
 
         mDummyAdd = mAvailableProviders.First(x => x.ProviderType == AdProviders.Dummy);
 
         if (Application.isEditor)
         {
-            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.Editor).ToList<AdProviderControler>();
+            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.Editor).ToList();
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
-            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.AndroidOnly || x.Platform == AdPlatform.BothAndroidAndIOS).ToList<AdProviderControler>();
+            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.AndroidOnly || x.Platform == AdPlatform.BothAndroidAndIOS).ToList();
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.IOSOnly || x.Platform == AdPlatform.BothAndroidAndIOS).ToList<AdProviderControler>();
+            mAvailableProviders = mAvailableProviders.Where(x => x.Platform == AdPlatform.IOSOnly || x.Platform == AdPlatform.BothAndroidAndIOS).ToList();
         }
 
         foreach (var item in mAvailableProviders)

@@ -40,7 +40,7 @@ public class AmalTutorial : Tutorial
     /// </summary>
     private void OnCreatedWordChecked(WordCheckResault checkResult, Word word, string dictonryWord)
     {
-        if(word!=null && WordExtention.ToText(word)=="عمل")
+        if(word!=null && word.ToText()=="عمل")
         {
             FinishTutorial();
             mIsFinished = true;

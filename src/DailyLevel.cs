@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-[System.Serializable]
+[Serializable]
 public class DailyLevel : Level
 {
     public Month TypeOfMonth;

@@ -20,20 +20,20 @@ public class DummyControler : AdProviderControler
     {
         // Reports an ad as ready immediately. Every zone except Interstitial is marked rewarded,
         // and the ad counts as completed.
-        AdManager.VideoAdAvailable(new VideoAdInfo(ProviderType, type, !(type == AdZoneType.Interstitial), true));
+        AdManager.VideoAdAvailable(new VideoAdInfo(ProviderType, type, type != AdZoneType.Interstitial, true));
     }
 
     public override void ShowNativeBanner(AdZoneType type)
     {
         // Random.Range with int bounds excludes the upper bound, so any index is valid. An empty
         // array throws IndexOutOfRangeException.
-        NativeBannerInfo newBannerInfo = OurNativeBanners[UnityEngine.Random.Range(0, OurNativeBanners.Length)];
+        NativeBannerInfo bannerInfo = OurNativeBanners[UnityEngine.Random.Range(0, OurNativeBanners.Length)];
 
         // Changes the shared serialized entry itself, so a later pick of the same entry overwrites
         // this zone.
-        newBannerInfo.ZoneType = type;
+        bannerInfo.ZoneType = type;
 
-        AdManager.SetNativeBanner(newBannerInfo);
+        AdManager.SetNativeBanner(bannerInfo);
 
         Debug.Log("Dummy Native");
     }
@@ -45,6 +45,6 @@ public class DummyControler : AdProviderControler
 
     public override void ShowVideo(AdZoneType type)
     {
-        AdManager.ShowCallBack(new VideoAdInfo(ProviderType, type, !(type == AdZoneType.Interstitial), true));
+        AdManager.ShowCallBack(new VideoAdInfo(ProviderType, type, type != AdZoneType.Interstitial, true));
     }
 }

@@ -40,11 +40,11 @@ public class ElmTutorial : Tutorial
     /// </summary>
     private void OnCreatedWordChecked(WordCheckResault checkResult, Word word, string dictonryWord)
     {
-        if (word != null && WordExtention.ToText(word) == "علم")
+        if (word != null && word.ToText() == "علم")
         {
             FinishTutorial();
             mIsFinished = true;
-            if (!GamePlayManager.Instance.SolvedWords.Exists(x => WordExtention.ToText(x) == "عمل"))
+            if (!GamePlayManager.Instance.SolvedWords.Exists(x => x.ToText() == "عمل"))
             {
                 TutorialManager.Instance.StartATutorial(Tutorials.AmalTut);
             }
