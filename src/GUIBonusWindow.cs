@@ -39,9 +39,9 @@ public class GUIBonusWindow : UIWindow
             else
             {
                 // New items are taken only when the data outgrows the items made so far.
-                var tmp = mPool.New().GetComponent<UIBonusWord>();
-                mAvailableBonus.Add(tmp);
-                tmp.SetData(data[index]);
+                var bonusWord = mPool.New().GetComponent<UIBonusWord>();
+                mAvailableBonus.Add(bonusWord);
+                bonusWord.SetData(data[index]);
             }
         }
         // Released items leave the list, so the pool alone hands them out again.

@@ -35,9 +35,9 @@ public class GUIBullsEyeWindow : UIWindow
             }
             else
             {
-                var tmp = Instantiate(ButtonPrefab, transform);
-                mAvailableButton.Add(tmp);
-                tmp.SetData(cells[index], this);
+                var button = Instantiate(ButtonPrefab, transform);
+                mAvailableButton.Add(button);
+                button.SetData(cells[index], this);
             }
         }
     }

@@ -73,7 +73,7 @@ public class GUICrossPuzzle : MonoBehaviour
             // example, index 0 maps to (1,1), index 14 to (15,1) and index 15 to (1,2).
             position = new Vector2(
                 ((index + (index / 15 + 1)) % 16),
-                Mathf.RoundToInt((index / 15)) + 1);
+                index / 15 + 1);
 
             mLetters[index].SetBsices(position);
         }
@@ -202,7 +202,7 @@ public class GUICrossPuzzle : MonoBehaviour
 
     public void SolveACell(LetterCellData cell)
     {
-        var uiCell = FindLetters(cell);
+        var uiCell = FindLetter(cell);
         uiCell.ChangeClaim(LetterState.Claim, false);
         if (!mSolvedLetter.Exists(x => x == uiCell))
         {
@@ -214,7 +214,7 @@ public class GUICrossPuzzle : MonoBehaviour
     {
         foreach (var cell in word.CellLetters)
         {
-            if (FindLetters(cell).CurrentLetterState == LetterState.UnClaim)
+            if (FindLetter(cell).CurrentLetterState == LetterState.UnClaim)
                 return false;
         }
 
@@ -247,10 +247,10 @@ public class GUICrossPuzzle : MonoBehaviour
     public void ShowSolved(Word word)
     {
         // Direction comes from the first two letters, so words must have at least 2 cells.
-        bool isVertical = !((word.CellLetters[0].Pos - word.CellLetters[1].Pos).y == 0);
+        bool isVertical = (word.CellLetters[0].Pos - word.CellLetters[1].Pos).y != 0;
         for (int index = 0; index < word.length(); index++)
         {
-            FindLetters(word.CellLetters[index]).ShowIsSolved(isVertical);
+            FindLetter(word.CellLetters[index]).ShowIsSolved(isVertical);
         }
     }
 
@@ -268,13 +268,13 @@ public class GUICrossPuzzle : MonoBehaviour
 
         foreach (var item in word.CellLetters)
         {
-            cells.Add(FindLetters(item));
+            cells.Add(FindLetter(item));
         }
 
         return cells;
     }
 
-    public UILetterCell FindLetters(LetterCellData letterCell)
+    public UILetterCell FindLetter(LetterCellData letterCell)
     {
         foreach (var item in mLetters)
         {
@@ -308,7 +308,7 @@ public class GUICrossPuzzle : MonoBehaviour
 
     /// <summary>
     /// Persists hints, solved word indexes and bonus words into the record that matches the level
-    /// type, the same one Initialize reads back.
+    /// type, the same one SetCellsData reads back.
     /// </summary>
     public void SaveCells()
     {

@@ -49,7 +49,7 @@ public class GUILetter : MonoBehaviour
 		{ 
 
 			mIsSelected = isSelected;
-			SelectedGameObject.gameObject.SetActive(isSelected);
+			SelectedGameObject.SetActive(isSelected);
 			// A selected letter's trigger is shrunk to half scale, so a drag has to pass closer to
 			// the letter's centre before it counts as entering it again.
 			Trigger.transform.localScale = isSelected ? Vector2.one / 2 : Vector2.one ; 
@@ -74,10 +74,8 @@ public class GUILetter : MonoBehaviour
 				// This is a linear move from LastPos to TargetPos over 0.2 seconds. For example, a
 				// 100-unit move advances by 0.5 units per millisecond of deltaTime.
 				Vector3 direction = mShuffelLetter.TargetPos - mShuffelLetter.LastPos;
-				float distence = direction.magnitude;
 				float elapsedTime = 0;
 				float time = 0.2f;
-				Vector3 speed = direction / time;
 
 				while(elapsedTime < time)
 				{

@@ -224,14 +224,14 @@ public class GUILetterManager : MonoBehaviour
 
 			public void SetLettersData()
 			{ 
-				Level data = GameManager.Instance.SelectedLevel;
+				Level level = GameManager.Instance.SelectedLevel;
 				mLettersLocalPoses.Clear();
  
 				// This is the absolute difference between the level's letter count and the
 				// existing buttons. Buttons are created or destroyed to match, reusing the ones
 				// that already exist.
-				int nubmbeToUpdate =  data.Letters.Count > mLetterButtons.Count? data.Letters.Count - mLetterButtons.Count : mLetterButtons.Count - data.Letters.Count;
-				if(data.Letters.Count > mLetterButtons.Count)
+				int nubmbeToUpdate =  level.Letters.Count > mLetterButtons.Count? level.Letters.Count - mLetterButtons.Count : mLetterButtons.Count - level.Letters.Count;
+				if(level.Letters.Count > mLetterButtons.Count)
 				{
 						for(int i = 0 ; i < nubmbeToUpdate ; i++)
 					{
@@ -261,12 +261,10 @@ public class GUILetterManager : MonoBehaviour
 					
 					// Each letter is placed at the anchor's world position. The anchor then
 					// rotates by 360 divided by the count, so with six letters each step is 60°.
-					var pos = PositionObject.transform.position;
-						
-					mLetterButtons[i].transform.position = pos;
+					mLetterButtons[i].transform.position = PositionObject.transform.position;
 					 mLettersLocalPoses.Add(mLetterButtons[i].transform.localPosition);
-					mLetterButtons[i].SetLetter(data.Letters[i]);
-					RotateObject.transform.Rotate(new Vector3(0 , 0, 1) , 360f / data.Letters.Count) ;
+					mLetterButtons[i].SetLetter(level.Letters[i]);
+					RotateObject.transform.Rotate(new Vector3(0 , 0, 1) , 360f / level.Letters.Count) ;
 				} 
 				SetLetterAndCircleColor(GameManager.Instance.SelectedTheme);
 			}

@@ -75,7 +75,7 @@ public class GUIManager : MonoBehaviour
 
 	public void SetLogo(GameObject logo , Vector2 pos)
 	{
-		AllPanels[0].GetComponent<UIMenuPanel>().GetLogo(logo , pos);
+		AllPanels[(int)Panels.Menu].GetComponent<UIMenuPanel>().GetLogo(logo , pos);
 	}
 	private IEnumerator SwitchPanel(Panels panel , bool instalyCloseOther = false)
 	{
@@ -243,7 +243,7 @@ public class GUIManager : MonoBehaviour
 
 	public void OpenSetting()
 	{
-		this.Setting.OpenWindow();
+		Setting.OpenWindow();
 	}
 	
 	private void OnCoinChanged(int currentCoin, int lastCoin)

@@ -37,7 +37,7 @@ public class GUIProgressBar : MonoBehaviour
 
    public void Show(GUIEndLevel endLevel)
    {  
-	   Clouds.gameObject.SetActive(true);
+	   Clouds.SetActive(true);
 	   Clouds.GetComponent<Animator>().SetBool("Out" , false);
 	   ProgressLayout.SetActive(true);
 	   GiftLayout.SetActive(false);
@@ -92,7 +92,7 @@ public class GUIProgressBar : MonoBehaviour
 				 ProgressLayout.SetActive(false);
 				 Clouds.GetComponent<Animator>().SetBool("Out" , true);
 				 yield return new WaitForSeconds(1F);
-				 Clouds.gameObject.SetActive(false);
+				 Clouds.SetActive(false);
 				 SoundManager.Instance.PlayShowReward();
 				 GiftLayout.SetActive(true);
 				 yield return new WaitForSeconds(0.5f);

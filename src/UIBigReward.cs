@@ -39,7 +39,7 @@ public class UIBigReward : MonoBehaviour
 		AchivmentManager.OnAchivementClaimed += OnAchivementClaimed;
 
 		mCanvasGroup = Parrent.GetComponent<CanvasGroup>();
-		Parrent.gameObject.SetActive(false);
+		Parrent.SetActive(false);
 		mCanvasGroup.blocksRaycasts = mCanvasGroup.interactable = false;
 		mInitialized = true;
 	}
@@ -91,7 +91,7 @@ public class UIBigReward : MonoBehaviour
 	IEnumerator ShowNext()
 	{
 		SoundManager.Instance.PlayShowReward();
-		Parrent.gameObject.SetActive(true);
+		Parrent.SetActive(true);
 		mIsSkipped = false;
 		mInProgress = true;
 		var timeElapesed = 0f;
@@ -120,7 +120,7 @@ public class UIBigReward : MonoBehaviour
 		mInProgress = false;
 		// Input is only released once nothing else waits in the queue.
 		if (mQueue.Count <= 0) mCanvasGroup.blocksRaycasts = mCanvasGroup.interactable = false;
-		Parrent.gameObject.SetActive(false);
+		Parrent.SetActive(false);
 
 		CheckForNextReward();
 	}

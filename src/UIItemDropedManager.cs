@@ -54,7 +54,7 @@ public class UIItemDropedManager : MonoBehaviour
 
     public void DropLetter(Vector3 dropPosition, LetterCellData letter)
     {
-        DropItem(FlyingLetter, dropPosition, GUICrossPuzzle.Instance.FindLetters(letter).transform.position, () => { GUICrossPuzzle.Instance.SolveACell(letter); }).GetComponent<UIFlyingLetter>().SetData(letter.letter);
+        DropItem(FlyingLetter, dropPosition, GUICrossPuzzle.Instance.FindLetter(letter).transform.position, () => { GUICrossPuzzle.Instance.SolveACell(letter); }).GetComponent<UIFlyingLetter>().SetData(letter.letter);
     }
 
 
