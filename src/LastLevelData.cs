@@ -60,9 +60,7 @@ public class LastLevelData
 
     public void Populate(LevelType type)
     {
-        var lvl = LevelManager.Instance.GetLevel(Number);
-
-        Populate(lvl);        
+        Populate(LevelManager.Instance.GetLevel(Number));
     }
 
     public void Populate(Level lvl)
@@ -92,27 +90,26 @@ public class LastLevelData
         // Counts are read first because the list items are stored under indexed keys, e.g.
         // "1402-15solve0" up to SC minus 1.
         var isComplet = (bool)DataStore.Load(name + "complete", false);
-        var bc = (int)DataStore.Load(name + "BC", 0);
-        var sc = (int)DataStore.Load(name + "SC", 0);
-        var hc = (int)DataStore.Load(name + "HC", 0);
+        var bonusCount = (int)DataStore.Load(name + "BC", 0);
+        var solvedCount = (int)DataStore.Load(name + "SC", 0);
+        var hintedCount = (int)DataStore.Load(name + "HC", 0);
         var bonusWords = new List<string>();
 
-        for (var i = 0; i < bc; i++)
+        for (var i = 0; i < bonusCount; i++)
         {
             bonusWords.Add((string)DataStore.Load(name + "bonus" + i, string.Empty));
         }
 
         var solvedWords = new List<int>();
 
-        for (var i = 0; i < sc; i++)
+        for (var i = 0; i < solvedCount; i++)
         {
-            var data = (int)DataStore.Load(name + "solve" + i, 0);
-            solvedWords.Add(data);
+            solvedWords.Add((int)DataStore.Load(name + "solve" + i, 0));
         }
 
         var hinted = new List<Vector2>();
 
-        for (var i = 0; i < hc; i++)
+        for (var i = 0; i < hintedCount; i++)
         {
             hinted.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load(name + "hint" + i, 0)));
         }

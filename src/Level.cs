@@ -65,32 +65,32 @@ public abstract class Level
     /// </summary>
     public List<AlphabetLetters> GetLetters(List<Word> words)
     {
-        var temp_letters = new List<AlphabetLetters>();
+        var pooledLetters = new List<AlphabetLetters>();
         var letters = new List<AlphabetLetters>();
         foreach (var w in words)
         {
-            var lpw = new Dictionary<AlphabetLetters, int>();
+            var letterCounts = new Dictionary<AlphabetLetters, int>();
             foreach (var l in w.CellLetters)
             {
-                if (lpw.ContainsKey(l.letter))
+                if (letterCounts.ContainsKey(l.letter))
                 {
-                    lpw[l.letter]++;
+                    letterCounts[l.letter]++;
                 }
                 else
                 {
-                    lpw.Add(l.letter, 1);
+                    letterCounts.Add(l.letter, 1);
                 }
             }
 
-            foreach (var letterInW in lpw)
+            foreach (var letterInW in letterCounts)
             {
                 // Counts copies already pooled so only the shortfall is added for this word.
-                var temp_list_amount = temp_letters.Where(x => x == letterInW.Key).ToList().Count;
-                if (temp_list_amount < letterInW.Value)
+                var pooledCount = pooledLetters.Where(x => x == letterInW.Key).ToList().Count;
+                if (pooledCount < letterInW.Value)
                 {
-                    for (int kk = 0; kk < letterInW.Value - temp_list_amount; kk++)
+                    for (int kk = 0; kk < letterInW.Value - pooledCount; kk++)
                     {
-                        temp_letters.Add(letterInW.Key);
+                        pooledLetters.Add(letterInW.Key);
                     }
                 }
             }
@@ -98,16 +98,16 @@ public abstract class Level
 
         // Draws indices at random without repetition, giving a shuffled copy of the pool; an empty
         // word list yields an empty pool.
-        var in_list = new List<int>();
-        for (int i = 0; i < temp_letters.Count; i++)
+        var remainingIndexes = new List<int>();
+        for (int i = 0; i < pooledLetters.Count; i++)
         {
-            in_list.Add(i);
+            remainingIndexes.Add(i);
         }
-        for (int i = 0; i < temp_letters.Count; i++)
+        for (int i = 0; i < pooledLetters.Count; i++)
         {
-            var dep = in_list[UnityEngine.Random.Range(0, in_list.Count)];
-            in_list.Remove(dep);
-            letters.Add(temp_letters[dep]);
+            var pickedIndex = remainingIndexes[UnityEngine.Random.Range(0, remainingIndexes.Count)];
+            remainingIndexes.Remove(pickedIndex);
+            letters.Add(pooledLetters[pickedIndex]);
         }
 
         return letters;

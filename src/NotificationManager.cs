@@ -18,16 +18,16 @@ public class NotificationManager : MonoBehaviour
     /// </summary>
     public  void SendNotification(string title, string dialoge, int minute)
     {
-        var chanelType = "Chanel " + title;
+        var channelId = "Chanel " + title;
         // Registers the title's channel only on first use, so repeated titles reuse it.
-        if (!AndroidNotificationCenter.GetNotificationChannels().ToList().Exists(x => x.Id==chanelType))
+        if (!AndroidNotificationCenter.GetNotificationChannels().ToList().Exists(x => x.Id==channelId))
         {
             AndroidNotificationCenter.RegisterNotificationChannel(new AndroidNotificationChannel()
             {
-                Id = chanelType,
-                Name = "Channel" + chanelType,
+                Id = channelId,
+                Name = "Channel" + channelId,
                 Importance = Importance.Default,
-                Description = "notifications" + chanelType,
+                Description = "notifications" + channelId,
 
             });
         }
@@ -40,7 +40,7 @@ public class NotificationManager : MonoBehaviour
         notification.LargeIcon = "large_icon";
         notification.SmallIcon = "small_icon";
 
-        AndroidNotificationCenter.SendNotification(notification, chanelType);
+        AndroidNotificationCenter.SendNotification(notification, channelId);
     }
     void Start()
     {

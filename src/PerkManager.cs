@@ -42,8 +42,7 @@ public class PerkManager : DataClient
     }
     public void ChargeAPerk(PerksType type, int amount)
     {
-        var d = PerksData.First(x => x.Type == type);
-        d.Charge(amount);
+        PerksData.First(x => x.Type == type).Charge(amount);
         // Listeners receive the perk component, not the data.
         OnPerkCharged?.Invoke(GetPerkWithType(type));
     }

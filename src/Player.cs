@@ -15,7 +15,7 @@ public class Player : DataClient
     public static event ScoreChangeCallBack OnScoreChanged;
     public static event UnlockLevelChanged OnLevelUnlocked;
     private int mEncryptCoin = 0;
-    private int mUnlockEncripteLevel = 0;
+    private int mUnlockedLevel = 0;
     /// <summary>
     /// Fixed level cap; unlock and last level are clamped to it.
     /// </summary>
@@ -46,13 +46,13 @@ public class Player : DataClient
     {
         get
         {
-            return mUnlockEncripteLevel;
+            return mUnlockedLevel;
 
         }
 
         set
         {
-            mUnlockEncripteLevel = value;
+            mUnlockedLevel = value;
 
         }
     }
@@ -124,20 +124,20 @@ public class Player : DataClient
         mScore += score;
         OnScoreChanged?.Invoke(mScore);
     }
-    public void ChangeUnlockLevel(int num)
+    public void ChangeUnlockLevel(int levelNumber)
     {
         // Selecting a level clears its bonus, solved and hint progress.
-        SetLastLevelData(num, null, null, null);
+        SetLastLevelData(levelNumber, null, null, null);
         // Unlock level only rises; replaying an older level keeps the higher one.
-        UnlockedLevel = UnlockedLevel <= num ? num : UnlockedLevel;
+        UnlockedLevel = UnlockedLevel <= levelNumber ? levelNumber : UnlockedLevel;
 
-        OnLevelUnlocked?.Invoke(num);
+        OnLevelUnlocked?.Invoke(levelNumber);
         DataStore.Instance.SaveDatas();
     }
 
-    public void SetLastLevelData(int num, List<string> bonusWords, List<int> solvedWords, List<Vector2> hitedCells)
+    public void SetLastLevelData(int levelNumber, List<string> bonusWords, List<int> solvedWords, List<Vector2> hitedCells)
     {
-        mLastSelectedLevel.SetData(Mathf.Min(mMaxLevel, num), bonusWords, solvedWords, hitedCells);
+        mLastSelectedLevel.SetData(Mathf.Min(mMaxLevel, levelNumber), bonusWords, solvedWords, hitedCells);
     }
 
     void Start()
@@ -161,12 +161,12 @@ public class Player : DataClient
         UnlockedLevel = Mathf.Max(1, (int)DataStore.Load("unlock", 1));
         mLastSelectedLevel = new LastLevelData();
 
-        int mLastLevel = (int)DataStore.Load("last", 1);
+        int lastLevel = (int)DataStore.Load("last", 1);
         // Saved progress is reused only when the last level equals the unlocked one; otherwise it
         // is dropped.
-        var useCash = mLastLevel == UnlockedLevel;
+        var useCash = lastLevel == UnlockedLevel;
         // Play always resumes at the highest unlocked level.
-        mLastLevel = UnlockedLevel;
+        lastLevel = UnlockedLevel;
         int bonusCount = (int)DataStore.Load("bonusCount", 0);
         int solvedCount = (int)DataStore.Load("solvedCount", 0);
         int hintCount = (int)DataStore.Load("hintCount", 0);
@@ -178,9 +178,7 @@ public class Player : DataClient
         List<int> solved = new List<int>();
         for (int i = 0; i < solvedCount; i++)
         {
-            var s = (int)DataStore.Load("solve" + i, 0);
-            
-            solved.Add(s);
+            solved.Add((int)DataStore.Load("solve" + i, 0));
         }
         List<Vector2> hints = new List<Vector2>();
         for (int i = 0; i < hintCount; i++)
@@ -188,7 +186,7 @@ public class Player : DataClient
             // Hinted cells are stored as ints and turned back into positions.
             hints.Add(CellConvertor.ConverCellNumberToCellPosition((int)DataStore.Load("hint" + i, 0)));
         }
-        SetLastLevelData(mLastLevel, useCash?bonuses : null, useCash? solved : null, useCash ? hints : null);
+        SetLastLevelData(lastLevel, useCash?bonuses : null, useCash? solved : null, useCash ? hints : null);
         return true;
     }
 

@@ -33,9 +33,9 @@ public class ProgressGiftManager : MonoBehaviour
     /// <summary>
     /// Number of levels in the stage, counting both ends: 41..60 gives 20.
     /// </summary>
-    public int ProgressFillCount(CrossLevel Level)
+    public int ProgressFillCount(CrossLevel level)
     {
-        return (int)Level.Stage.MinAndMaxLevel.y - (int)Level.Stage.MinAndMaxLevel.x + 1;
+        return (int)level.Stage.MinAndMaxLevel.y - (int)level.Stage.MinAndMaxLevel.x + 1;
     }
 
     public bool IsProgressAvailable(CrossLevel level)
