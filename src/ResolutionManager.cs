@@ -43,7 +43,7 @@ public class ResolutionManager : MonoBehaviour
     {
         // Steps to the next shadow type and wraps to the first one after NoShadow. This assumes
         // NoShadow is the last enum value.
-        SetShadowType(CurrentShadowType == ShadowType.NoShadow? 0:CurrentShadowType + 1);
+        SetShadowType(CurrentShadowType == ShadowType.NoShadow? ShadowType.RealShadow:CurrentShadowType + 1);
     }
 
     private static void SetShadowType(ShadowType type)
@@ -105,14 +105,13 @@ public class ResolutionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Quality value 0 moves to Medium and every other value moves to low, so this steps down only
-    /// if 0 is High.
+    /// High moves to Medium and every other value moves to low.
     /// </summary>
     private void SetGraphicForNextTime()
     {
-        switch ((int)CurrenGraphicQuality)
+        switch (CurrenGraphicQuality)
         {
-            case 0:
+            case GraphicQuality.High:
                 SetGraphic(GraphicQuality.Medium);
                 break;
             default:

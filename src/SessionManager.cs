@@ -15,12 +15,12 @@ public class SessionManager : MonoBehaviour
         mInstance = this;
     }
     /// <summary>
-    /// Number is the running first level index in LevelManager.CrossLevels, and counter is the
+    /// firstLevelNumber is the running first level index in LevelManager.CrossLevels, and counter is the
     /// 1-based stage index across all sessions. Stage numbers restart at 1 in each session.
     /// </summary>
     private void Start()
     {
-        int Number = 0;
+        int firstLevelNumber = 0;
         int counter = 0;
         for (int i = 0; i < Sessions.Length; i++)
         {
@@ -28,8 +28,8 @@ public class SessionManager : MonoBehaviour
             for (int j = 0; j < Sessions[i].Stages.Length; j++)
             {
                 counter++;
-                Sessions[i].Stages[j].SetData(j + 1, i, Number, counter);
-                Number += Sessions[i].Stages[j].NumberOfLevels;
+                Sessions[i].Stages[j].SetData(j + 1, i, firstLevelNumber, counter);
+                firstLevelNumber += Sessions[i].Stages[j].NumberOfLevels;
             }
         }
     }

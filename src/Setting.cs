@@ -51,8 +51,8 @@ public class Setting : MonoBehaviour
         }
         else
         {
-            ChangeSound(PlayerPrefs.GetInt("Sound") == 0 ? false : true);
-            ChangeMusic(PlayerPrefs.GetInt("Music") == 0 ? false : true);
+            ChangeSound(PlayerPrefs.GetInt("Sound") != 0);
+            ChangeMusic(PlayerPrefs.GetInt("Music") != 0);
         }
         // Music is started only after the mixer volumes are applied.
         MusicManager.Instance.StartMusic();

@@ -116,7 +116,7 @@ public class TapsellControler : AdProviderControler
         TapsellShowOptions showOptions = new TapsellShowOptions();
 
         // The back button stays enabled only for interstitials.
-        showOptions.backDisabled = !(type == AdZoneType.Interstitial);
+        showOptions.backDisabled = type != AdZoneType.Interstitial;
         showOptions.showDialog = false;
         showOptions.rotationMode = TapsellShowOptions.ROTATION_UNLOCKED;
         showOptions.immersiveMode = true;

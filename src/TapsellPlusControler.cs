@@ -77,19 +77,19 @@ public class TapsellPlusControler : AdProviderControler
         }, zoneId =>
         {
             // Close callback. Non-rewarded ads report here; rewarded ones go through CheckClose.
-            var es = zoneId.AdType(ProviderType);
+            var zoneType = zoneId.AdType(ProviderType);
 
            
-            if (!es.IsRewarded())
-            { AdManager.ShowCallBack(new VideoAdInfo(ProviderType, es, false,false)); }
+            if (!zoneType.IsRewarded())
+            { AdManager.ShowCallBack(new VideoAdInfo(ProviderType, zoneType, false,false)); }
             else
-            { CheckClose(es); }
+            { CheckClose(zoneType); }
         }, zoneId =>
         {
-            var es = zoneId.AdType(ProviderType);
+            var zoneType = zoneId.AdType(ProviderType);
 
             // Reward callback. Marks the ad completed and remembers it for the close that follows.
-            mLastCalimedRewardedInfo = new VideoAdInfo(ProviderType, es, es.IsRewarded(), true);
+            mLastCalimedRewardedInfo = new VideoAdInfo(ProviderType, zoneType, zoneType.IsRewarded(), true);
             
             AdManager.ShowCallBack(mLastCalimedRewardedInfo);
         }

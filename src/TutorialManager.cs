@@ -70,9 +70,9 @@ public class TutorialManager : MonoBehaviour
         {
             // First throws when no child has this type, so every tutorial started here needs a
             // matching child.
-            var res = mTutorials.First(x => x.TutorialType == tutorial);
-            res.StartTutorial();
-            mInProgresTutorial = res;
+            var tutorialToStart = mTutorials.First(x => x.TutorialType == tutorial);
+            tutorialToStart.StartTutorial();
+            mInProgresTutorial = tutorialToStart;
         }
     }
 }

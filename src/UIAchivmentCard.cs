@@ -15,11 +15,11 @@ public class UIAchivmentCard : UIButton
 
 	public UnityEngine.UI.Text ProgressNumber;
 
-	public UnityEngine.GameObject ClaimButton;
+	public GameObject ClaimButton;
 
-	public UnityEngine.GameObject CompleteLayout;
+	public GameObject CompleteLayout;
 
-	public UnityEngine.GameObject [] Stars;
+	public GameObject [] Stars;
 
 	Achivment mAchivment;
 

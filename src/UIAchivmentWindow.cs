@@ -8,7 +8,7 @@ public class UIAchivmentWindow : UIWindow
 
 	public UIAchivmentCard AchivmentCardPrefab;
 
-	public UnityEngine.Transform ContentParent;
+	public Transform ContentParent;
 
 	public List<Achivment> order = new List<Achivment > ();
 
@@ -34,11 +34,11 @@ public class UIAchivmentWindow : UIWindow
 	{
 		mFirstPos = ContentParent.position;
 
-		foreach(var a in AchivmentManager.Instance.Achivments)
+		foreach(var achivment in AchivmentManager.Instance.Achivments)
 		{
-			var achivment = Instantiate(AchivmentCardPrefab, ContentParent);
-			achivment.SetData(a);
-			mItems.Add(achivment);
+			var card = Instantiate(AchivmentCardPrefab, ContentParent);
+			card.SetData(achivment);
+			mItems.Add(card);
 		}
 
 		SetSize();
@@ -88,10 +88,10 @@ public class UIAchivmentWindow : UIWindow
 		// the cards show the order reversed: the most advanced (a claimable one first), completed last.
 		for (int i = order.Count - 1; i >= 0; i--)
 		{
-			var achivment = mItems.First(x => x.Achivment.Type == order[i].Type);
-			achivment.transform.parent = null;
-			achivment.transform.SetParent(ContentParent);
-			achivment.Refresh();
+			var card = mItems.First(x => x.Achivment.Type == order[i].Type);
+			card.transform.parent = null;
+			card.transform.SetParent(ContentParent);
+			card.Refresh();
 		}
 	}
 }

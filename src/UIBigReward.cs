@@ -12,11 +12,11 @@ public class UIBigReward : MonoBehaviour
 
 	public UnityEngine.UI.Image RewardIcone;
 
-	public UnityEngine.GameObject CoinLayout;
+	public GameObject CoinLayout;
 
 	public UnityEngine.UI.Text OtherText;
 
-	public UnityEngine.GameObject Parrent;
+	public GameObject Parrent;
 
 	public UnityEngine.UI.Image AmountFrame;
 

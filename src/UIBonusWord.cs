@@ -5,10 +5,10 @@ public class UIBonusWord : MonoBehaviour
 
 	public UnityEngine.UI.Text WordText;
 
-	public void SetData(string te)
+	public void SetData(string word)
 	{
 		gameObject.SetActive(true);
-		WordText.text = te;
+		WordText.text = word;
 	}
 
 	/// <summary>

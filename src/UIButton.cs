@@ -77,10 +77,10 @@ public class UIButton : MonoBehaviour
 		transform.localScale = mFirstScale;
 		transform.localPosition = new Vector3(mPos == Postion.Left ? -Move : Move, mFirsPos.y, mFirsPos.z);
 		var elapsedTime = 0f;
-		var speed = mFirsPos.x - transform.localPosition.x;
+		var distance = mFirsPos.x - transform.localPosition.x;
 		while (elapsedTime < mInTime)
 		{
-			transform.localPosition += Vector3.right * speed / mInTime * Time.deltaTime;
+			transform.localPosition += Vector3.right * distance / mInTime * Time.deltaTime;
 			elapsedTime += Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}

@@ -5,7 +5,7 @@ public class UIChalengeButton : MonoBehaviour
 
 	public UnityEngine.UI.Text Number;
 
-	public UnityEngine.GameObject GeneralLock;
+	public GameObject GeneralLock;
 
 	public UnityEngine.UI.Image DoneImage;
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class UIChallengCup : MonoBehaviour
 {
 
-	public UnityEngine.UI.Image CupFill;
+	public Image CupFill;
 
 	public UIDynamicText MonthName;
 
@@ -17,7 +17,7 @@ public class UIChallengCup : MonoBehaviour
 
 	GUIEndLevel mEndLevel;
 
-	UnityEngine.UI.Image mBlackCupImage;
+	Image mBlackCupImage;
 
 	float mProgressTime = 1f;
 

@@ -89,18 +89,18 @@ public class UICurrentWord : MonoBehaviour
       
     }
 
-    public void SetWord(string wo)
+    public void SetWord(string word)
     {
-        foreach (char a in wo)
+        foreach (char letter in word)
         {
-            mCurrentWord.Add(a.ChangeLetterToEnum());
+            mCurrentWord.Add(letter.ChangeLetterToEnum());
         }
-        mWord = wo;
-            Word.text = wo;
+        mWord = word;
+            Word.text = word;
             // Width grows by half the default per letter plus a fixed half, e.g. default 100 and 4
             // letters gives 4 * (50 + 12.5) = 250; an empty word gives 0, and the ternary guards
             // against dividing by zero.
-            mRectTransform.sizeDelta = new Vector2(wo.Length * (mDefaultWidth / 2 + mDefaultWidth / 2 / (wo.Length == 0 ? 1 : wo.Length)), mRectTransform.sizeDelta.y);
+            mRectTransform.sizeDelta = new Vector2(word.Length * (mDefaultWidth / 2 + mDefaultWidth / 2 / (word.Length == 0 ? 1 : word.Length)), mRectTransform.sizeDelta.y);
       
     }
     

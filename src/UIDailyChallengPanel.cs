@@ -45,7 +45,7 @@ public class UIDailyChallengPanel : UIPanel
         Previous.Show(month.PreviousAvailable, month.Colors.ThemOfMonth.ThemeColor, false);
         mMonth = month;
         Title.text = month.MonthType.Name();
-        mCup.Show(MonthExtention.Name(month.MonthType) + " " + DailyChalengeManager.Instance.Year,
+        mCup.Show(month.MonthType.Name() + " " + DailyChalengeManager.Instance.Year,
             month.Colors.Cup,
             month.AvailableLevel.Count, month.CompletedLevels);
 
