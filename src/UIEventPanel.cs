@@ -16,7 +16,7 @@ public class UIEventPanel : UIPanel {
 
     private UIChalengeButton[] mUILevelButtons;
     private bool mIsInit;
-    private UnityEngine.UI.GridLayoutGroup mGridLayout;
+    private GridLayoutGroup mGridLayout;
     private EventGame mEvent;
     private UIChallengCup mCup;
    
@@ -61,9 +61,9 @@ public class UIEventPanel : UIPanel {
 
         int activeButtonsCount = mUILevelButtons.Where(x => x.gameObject.activeSelf).ToList().Count;
         // Row count for seven buttons per row, rounded up, e.g. 15 buttons give 3 rows.
-        int raw = (activeButtonsCount % 7 > 0 ? 1 : 0) + activeButtonsCount / 7;
+        int rowCount = (activeButtonsCount % 7 > 0 ? 1 : 0) + activeButtonsCount / 7;
         // The frame height fits the rows plus the grid padding.
-        LevelFrame.sizeDelta = new Vector2(LevelFrame.sizeDelta.x,raw * (mGridLayout.cellSize.y + mGridLayout.spacing.y) + mGridLayout.padding.top  + mGridLayout.padding.bottom);
+        LevelFrame.sizeDelta = new Vector2(LevelFrame.sizeDelta.x,rowCount * (mGridLayout.cellSize.y + mGridLayout.spacing.y) + mGridLayout.padding.top  + mGridLayout.padding.bottom);
         yield break;
     }
 
@@ -71,7 +71,7 @@ public class UIEventPanel : UIPanel {
     {
         mIsInit = true;
         mUILevelButtons = GetComponentsInChildren<UIChalengeButton>(true);
-        mGridLayout = GetComponentInChildren<UnityEngine.UI.GridLayoutGroup>(true);
+        mGridLayout = GetComponentInChildren<GridLayoutGroup>(true);
         mCup = GetComponentInChildren<UIChallengCup>(true);
         mDescriptionText = DescriptionField.GetComponentInChildren<Text>(true);
     }

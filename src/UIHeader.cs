@@ -44,7 +44,7 @@ public class UIHeader : MonoBehaviour
         LevelButton.Show(current == Panels.Menu, true);
         ExitButton.Show(current == Panels.Menu, true);
         // Settings is hidden only on the end-of-level panel.
-        SettingButton.Show(!(current == Panels.EndLevel), true);
+        SettingButton.Show(current != Panels.EndLevel, true);
         
         
         IsFirstTime = false;

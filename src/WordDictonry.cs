@@ -44,10 +44,10 @@ public class WordDictonry : MonoBehaviour
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
         // First throws if no sub-dictionary matches the first letter.
-        var ends = this.subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
-        if (ends.Exists(x => x.Length == word.Length))
+        var candidates = subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
+        if (candidates.Exists(x => x.Length == word.Length))
         {
-            ends = ends.Where(x => x.Length == word.Length).ToList();
+            candidates = candidates.Where(x => x.Length == word.Length).ToList();
         }
         else
         {
@@ -57,9 +57,9 @@ public class WordDictonry : MonoBehaviour
         // FixCharForDictonry. A one-letter word never enters the loop and ends at false.
         for (int i = 1; i < word.Length; i++)
         {
-            if (ends.Exists(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()))
+            if (candidates.Exists(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()))
             {
-                ends = ends.Where(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
+                candidates = candidates.Where(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
                 if (i + 1 == word.Length)
                 {
                     return true;
@@ -85,27 +85,27 @@ public class WordDictonry : MonoBehaviour
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
-        var ends = new List<string>();
+        var candidates = new List<string>();
         // Unlike Check, a first letter with no sub-dictionary falls through to an empty list
         // instead of throwing.
         if (subDictinries.ToList().Exists(x => x.Letter == word[0].ChangeLetterToEnum()))
         {
-            ends = subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
+            candidates = subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
         }
-        if (ends.Exists(x => x.Length == word.Length))
+        if (candidates.Exists(x => x.Length == word.Length))
         {
-            ends = ends.Where(x => x.Length == word.Length).ToList();
+            candidates = candidates.Where(x => x.Length == word.Length).ToList();
         }
         else
             return word;
         for (int i = 1; i < word.Length; i++)
         {
-            if (ends.Exists(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()))
+            if (candidates.Exists(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()))
             {
-                ends = ends.Where(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
+                candidates = candidates.Where(x => x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
                 if (i + 1 == word.Length)
                 {
-                    return ends[0];
+                    return candidates[0];
                 }
             }
             else
@@ -126,7 +126,7 @@ public class WordDictonry : MonoBehaviour
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
-        this.subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words.Remove(word);
+        subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words.Remove(word);
     }
 
     /// <summary>
@@ -139,13 +139,12 @@ public class WordDictonry : MonoBehaviour
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
-        var ends = new List<string>();
-        ends = subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
+        var candidates = subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).Words;
         for (int i = 0; i < word.Length; i++)
         {
-            ends = ends.Where(x => x.Length > i && x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
+            candidates = candidates.Where(x => x.Length > i && x[i].FixCharForDictonry() == word[i].FixCharForDictonry()).ToList();
         }
-        return ends;
+        return candidates;
     }
 
     public List<string> AvailableWordsForWithLetters(List<AlphabetLetters> letters)
@@ -155,32 +154,32 @@ public class WordDictonry : MonoBehaviour
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
         // Deduplicates the letters so that each sub-dictionary is added once.
-        List<AlphabetLetters> orglist = new List<AlphabetLetters>();
+        List<AlphabetLetters> distinctLetters = new List<AlphabetLetters>();
         foreach (var item in letters)
         {
-            if (!orglist.Contains(item))
+            if (!distinctLetters.Contains(item))
             {
-                orglist.Add(item);
+                distinctLetters.Add(item);
             }
         }
 
-        var ends = new List<string>();
-        foreach (var let in orglist)
+        var candidates = new List<string>();
+        foreach (var let in distinctLetters)
         {
-            ends.AddRange(subDictinries.First(x => x.Letter == let).Words);
+            candidates.AddRange(subDictinries.First(x => x.Letter == let).Words);
         }
-        ends = ends.Where(x => x.Length <= letters.Count).ToList();
+        candidates = candidates.Where(x => x.Length <= letters.Count).ToList();
         List<string> result = new List<string>();
-        foreach (var item in ends)
+        foreach (var item in candidates)
         {
             // Each candidate consumes tiles from its own copy, so tiles x, y, x allow "xyx" but
             // not "xyy".
             var copy = letters.ToList();
             bool fine = true;
-            string gp = string.Empty;
+            string fixedWord = string.Empty;
             foreach (var let in item)
             {
-                gp += let.FixCharForDictonry();
+                fixedWord += let.FixCharForDictonry();
                 if (copy.Exists(x => x == let.ChangeLetterToEnum()))
                 {
                     copy.Remove(copy.First(x => x == let.ChangeLetterToEnum()));
@@ -192,7 +191,7 @@ public class WordDictonry : MonoBehaviour
                 }
             }
             if (fine)
-                result.Add(gp);
+                result.Add(fixedWord);
         }
 
         return result;
@@ -210,7 +209,7 @@ public class WordDictonry : MonoBehaviour
         {
             subDictinries = GetComponentsInChildren<SubDictinry>();
         }
-        this.subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).AddWord(word);
+        subDictinries.First(x => x.Letter == word[0].ChangeLetterToEnum()).AddWord(word);
     }
 
     public int AvailableWords()
