@@ -27,7 +27,7 @@ public class GamePlayManager : MonoBehaviour
     {
         if (GameManager.Instance == null)
         {
-            SceneExtention.Load(Scenes.Login);
+            Scenes.Login.Load();
             return;
         }
         mInstance = this;

@@ -52,7 +52,7 @@ public class UIManager : MonoBehaviour
             yield return null;
         }
 
-        AsyncOperation opration = SceneExtention.Load(Scenes.Game, true);
+        AsyncOperation opration = Scenes.Game.Load(true);
 
         // The bar keeps growing while the scene loads and can pass 1 before being set to 1.
         while (!opration.isDone)
