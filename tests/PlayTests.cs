@@ -21,7 +21,7 @@ public class PlayTests
 	static List<GUILetter> Wheel() =>
 		EngineHost.LoadedObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<GUILetter>()).Where(l => l != null).ToList();
 
-	static bool Hyped(string screen) => new[] { "عالی", "آفرین", "باریکلا" }.Any(screen.Contains);
+	static bool Hyped(string screen) => Enum.GetNames(typeof(HypeType)).Any(screen.Contains);
 
 	static bool Shaken() => EngineHost.LoadedObjects.First(o => o.name == "BackGround جنگل").GetComponent<Animator>().GetBool("shake");
 
